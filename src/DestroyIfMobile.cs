@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class DestroyIfMobile : MonoBehaviour 
+{
+	void Start () 
+	{
+		// Destroys the whole GameObject when Misc.isMobilePlatform() returns true.
+		if(Misc.isMobilePlatform())
+			Destroy(this.gameObject);
+	}
+}

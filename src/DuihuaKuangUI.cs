@@ -1,0 +1,98 @@
+using UnityEngine;
+using UnityEngine.UI;
+using System.Collections;
+using UnityEngine.EventSystems;
+
+public class DuihuaKuangUI : MonoBehaviour {
+	public GameObject okbtnobj,nextbtnobj;
+	public Sprite fuqin;
+	public Image tu;
+	Btnanjian next, ok;
+	bool quanbu = false;
+	public Text text;
+	delegate void Btnanjian ();
+	string str = string.Empty;
+	string s = string.Empty;
+	
+	// Update is called once per frame
+	void Update () {
+
+	}
+	public void OkBtn(){
+		ok ();
+	}
+	public void NextBtn(){
+		next ();
+	}
+	public void Fuhuokaishi(){
+		okbtnobj.SetActive (false);
+		nextbtnobj.SetActive (false);
+		s = string.Empty;
+		PlayText (Language.Get ("BOOK33"), new Btnanjian (Fuhuo),true);
+	}
+	public void Duihuaneirong(string neirong,bool isxianshi){
+		okbtnobj.SetActive (false);
+		nextbtnobj.SetActive (false);
+		// This flag is never cleared here, so after this call finished text shows no button.
+		quanbu = true;
+		s = string.Empty;
+		PlayText (neirong, new Btnanjian (Fuhuo),isxianshi);
+	}
+	void Fuhuo(){
+		GameObject.Find ("Canvas").GetComponent<Menuzhengchang> ().KaishifiuhuoBtn ();
+		this.gameObject.transform.localScale = new Vector3 (0, 0, 0);
+	}
+
+
+
+
+
+	// Use this for initialization
+	void Start () {
+	}
+
+	void PlayText(string neirong,Btnanjian btn2,bool isok2)
+	{
+		str = neirong;
+		StartCoroutine (ShowText (neirong.Length,btn2,isok2));
+	}
+	
+	IEnumerator ShowText(int strLength,Btnanjian btn,bool isok)
+	{
+	
+		// One character every 0.05 s; a 40-character message takes 2 s.
+		for(int i=0; i<strLength; i++)
+		{
+			yield return new WaitForSeconds(0.05f);
+			s += str[i];
+			text.text = s;
+		}
+		if (quanbu == false) {
+			if (isok) {
+				okbtnobj.SetActive (true);
+				nextbtnobj.SetActive (false);
+				ok = new Btnanjian (btn);
+			} else {
+				okbtnobj.SetActive (false);
+				nextbtnobj.SetActive (true);
+				next = new Btnanjian (btn);
+			}
+		} else {
+			okbtnobj.SetActive (false);
+			nextbtnobj.SetActive (false);
+		}
+
+	}
+
+	void ShowAllText(PointerEventData go)
+	{
+		// Already fully shown, nothing to skip.
+		if (s == str) 
+		{
+			return;
+		}
+		// Jumps to the full text, but the running coroutine keeps appending characters after this.
+		s = str;
+		text.text = s;
+	}
+}

@@ -1,0 +1,26 @@
+using UnityEngine;
+
+public class FogMover : MonoBehaviour 
+{
+	public float runMoveSpeed = 0.1f;
+	float m_offset = 0;
+	public bool useOffset = false;
+
+	// Update is called once per frame
+	void Update () 
+	{
+
+		if(useOffset)
+		{
+			m_offset += (Time.deltaTime * runMoveSpeed);
+			// The offset wraps below 1. Setting sharedMaterial scrolls every renderer sharing this
+			// material.
+			float x = (m_offset + (Time.deltaTime * runMoveSpeed)) % 1;
+			m_offset = x;
+			
+			GetComponent<Renderer>().sharedMaterial.SetTextureOffset("_MainTex", new Vector2(0, m_offset));
+			
+		}
+
+	}
+}
