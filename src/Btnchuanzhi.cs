@@ -116,7 +116,7 @@ public class Btnchuanzhi : MonoBehaviour
             // "levless" picks levels 1 to 12, and each level keeps its best value under
             // "levlescroN" as a whole-percent string. Any other value leaves the best label
             // untouched.
-            switch (PlayerPrefs.GetInt("levless"))
+            switch (PlayerPrefs.GetInt("levleguanka"))
             {
                 case 1:
 

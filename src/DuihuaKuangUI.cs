@@ -49,6 +49,12 @@ public class DuihuaKuangUI : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
+		EventTrigger trigger = gameObject.GetComponent<EventTrigger>();
+		if (trigger == null) trigger = gameObject.AddComponent<EventTrigger>();
+		EventTrigger.Entry entry = new EventTrigger.Entry();
+		entry.eventID = EventTriggerType.PointerClick;
+		entry.callback.AddListener(d => ShowAllText(d as PointerEventData));
+		trigger.triggers.Add(entry);
 	}
 
 	void PlayText(string neirong,Btnanjian btn2,bool isok2)

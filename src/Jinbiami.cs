@@ -7,10 +7,13 @@ using UnityEngine.SceneManagement;
 public class Jinbiami : MonoBehaviour
 {
     private Transform targ;
+    private bool feiqi;
 
-    // Start is called before the first frame update
-    void Start()
+    // A runner touching the coin starts its flight, once.
+    void OnTriggerEnter(Collider col)
     {
+        if (feiqi || !col.GetComponent<Runner>()) return;
+        feiqi = true;
         // A saved "audiokaiguan" value of 1 mutes this coin's sound.
         if (PlayerPrefs.GetInt("audiokaiguan") == 1)
         {

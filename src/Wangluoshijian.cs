@@ -15,7 +15,7 @@ public class Wangluoshijian : MonoBehaviour {
 	public int min;
 	public int sec;
 	private string dsha;
-	private string timeURL = "https://www.timeserver.example/time.php"; //此处为时间的网址
+	public string timeURL = "https://www.timeserver.example/time.php"; //此处为时间的网址
 	// Use this for initialization
 	void Awake () {
 				// Starts a one-off fetch so day is filled in as early as possible; Start fetches

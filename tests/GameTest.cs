@@ -1,0 +1,52 @@
+// The base of every test: a fresh engine, a fresh folder for saved preferences, the scenes of the
+// start registered without the signature-checking components (tests begin behind the checks).
+using System;
+using System.IO;
+using System.Linq;
+using Example;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Tests {
+    public abstract class GameTest : IDisposable {
+        protected readonly string prefsDir = Path.Combine(Path.GetTempPath(), "touchrunner-test-" + Guid.NewGuid().ToString("N"));
+
+        protected GameTest() {
+            Host.EchoLog = false;
+            Host.Reset(prefsDir);
+            Debug.log.Clear();
+            StandIn.PluginStandIn.Reset();
+            Scenes.TimeUrl = StandIn.TimeServer.Start();
+            Scenes.RegisterAll(withChecks: false);
+        }
+
+        public void Dispose() {
+            Host.Reset(prefsDir);
+            try { Directory.Delete(prefsDir, true); } catch (IOException) { }
+        }
+
+        /// <summary>Loads a scene as the engine does and runs its first frame.</summary>
+        protected static void Load(string scene, params (string key, int value)[] prefs) {
+            foreach (var p in prefs) PlayerPrefs.SetInt(p.key, p.value);
+            Host.LoadFirstScene(scene);
+            Host.Step();
+        }
+
+        protected static GameObject Find(string path) {
+            GameObject go = GameObject.Find(path);
+            Assert.True(go != null, "no active object " + path);
+            return go;
+        }
+
+        /// <summary>Clicks a UI button as a player does.</summary>
+        protected static void Click(string path) {
+            Find(path);
+            UIHost.Click(path);
+            Host.Step();
+        }
+
+        protected static string[] Errors() { return Debug.log.Where(l => l.StartsWith("Error")).ToArray(); }
+    }
+}
