@@ -1,0 +1,8 @@
+// Scene builder (see Scenes.cs).
+using UnityEngine;
+
+namespace Example {
+    public static partial class Scenes {
+        public static void BuildLevel1() { }
+    }
+}
