@@ -113,7 +113,7 @@ public class Btnchuanzhi : MonoBehaviour
             jindu.text = (juli / yifen).ToString("00") + "%";
 
 
-            // "levless" picks levels 1 to 12, and each level keeps its best value under
+            // "levleguanka" picks levels 1 to 12, and each level keeps its best value under
             // "levlescroN" as a whole-percent string. Any other value leaves the best label
             // untouched.
             switch (PlayerPrefs.GetInt("levleguanka"))

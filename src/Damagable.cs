@@ -7,7 +7,6 @@ using UnityEngine;
 public class Damagable : MonoBehaviour
 {
 	public float hitPoints = 10f;
-	public bool destroyOnDeath = false;
 	public bool issiwang = false;
 
 	/// <summary>
@@ -36,9 +35,5 @@ public class Damagable : MonoBehaviour
 	{
 		issiwang = true;
 		SendMessage("onDeath", this, SendMessageOptions.DontRequireReceiver);
-		if (destroyOnDeath)
-		{
-			Destroy(gameObject);
-		}
 	}
 }

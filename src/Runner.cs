@@ -278,6 +278,7 @@ public class Runner : BasePlayer {
                     Vector2 moup = Input.mousePosition;
                     handleJumping(moup);
                     m_requestJump = false;
+                    jumpHeight = 0;
                     jindutiao.fillAmount = 0;
                     GameObject.Find("Canvas").GetComponent<JumpLianxi>().isjump = 0;
                 }

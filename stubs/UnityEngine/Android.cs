@@ -8,6 +8,7 @@
 // a key made fresh for each run, so the game's package and signature checks refuse and quit.
 // Nothing here can be set to make them pass.
 using System;
+using System.Linq;
 using System.Collections.Generic;
 using System.Reflection;
 using System.Security.Cryptography;
@@ -160,10 +161,12 @@ namespace StandIn
     {
         public static Activity currentActivity = new Activity();
 
-        // Delivers a message to the active object of that name, as the engine does for a plugin.
+        // Delivers a message to the object of that name, as the engine does for a plugin. The
+        // stand-in reaches it even while inactive, so that a test that begins behind Tongji's
+        // signature check (Tongji on an inactive object, its Awake never run) gets the answers.
         public static void UnitySendMessage(string objectName, string methodName, string message)
         {
-            GameObject go = GameObject.Find(objectName);
+            GameObject go = GameObject.Find(objectName) ?? Engine.AllGameObjects.FirstOrDefault(o => o.name == objectName);
             if (go == null)
             {
                 Debug.LogWarning("UnitySendMessage: no object named " + objectName + " for " + methodName);
