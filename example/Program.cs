@@ -10,6 +10,9 @@ namespace Example {
             Scenes.TimeUrl = StandIn.TimeServer.Start();
             Scenes.RegisterAll(withChecks: true);
             Host.LoadFirstScene(Scenes.Menu);
+            if (Application.isQuitting)
+                Console.WriteLine("The game's signature checks (Musicbeijing.Player2, Tongji.getPackageName) refused: " +
+                    "the stand-in device's package name and signature are not the game's, so it quits at start.");
             float limit = args.Length > 0 ? float.Parse(args[0], System.Globalization.CultureInfo.InvariantCulture) : float.MaxValue;
             for (float t = 0; t < limit && !Application.isQuitting; t += Host.FrameTime) Host.Step();
             PlayerPrefs.Save();

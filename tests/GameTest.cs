@@ -20,6 +20,15 @@ namespace Tests {
             StandIn.PluginStandIn.Reset();
             Scenes.TimeUrl = StandIn.TimeServer.Start();
             Scenes.RegisterAll(withChecks: false);
+            Host.RegisterScene(Scenes.Menu, () => { Scenes.BuildMenu(false); BehindTheChecks(); });
+        }
+
+        /// <summary>What Tongji.Awake sets before its check, on a Tongji whose object is inactive, so its
+        /// Awake (and the check in it) never runs; the plugin stand-in still answers to the name "Tongji".</summary>
+        static void BehindTheChecks() {
+            Tongji.instence = Kit.Obj("Tongji", null, null, null, false).AddComponent<Tongji>();
+            using (var c = new AndroidJavaClass("com.zalvirio.xfaman.MainActivity"))
+                Tongji._plugin = c.CallStatic<AndroidJavaObject>("getInstance");
         }
 
         public void Dispose() {

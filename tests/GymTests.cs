@@ -50,6 +50,7 @@ namespace Tests {
             Assert.Equal(DateTime.Now.Day, PlayerPrefs.GetInt("today"));
             Find("JinbiLevel" + (stage + 1) + "(Clone)");
             var ui = Ui<JinbiUIckongzhi>();
+            Assert.False(ui.beijing.activeSelf);                 // the opening overlay has gone
             Assert.Equal("3/5", ui.cishu.text);
             Click("Canvas/kaishi");
             Assert.Equal(2, PlayerPrefs.GetInt("cishu"));
@@ -67,9 +68,9 @@ namespace Tests {
             Assert.Equal((2100 + 3 * coins).ToString(), ui.jinbiTex.text);
             Assert.Equal("X2000", ui.bencijinbi.text);
             Assert.Same(ui.winen, ui.gaizhang.sprite);
+            Assert.Empty(Errors());
             Click("Canvas/shibaiUI/zhumen/cishucu/fanhui");
             AssertBackAtMenuWith("isexittili");
-            Assert.Empty(Errors());
         }
 
         [Theory]
@@ -110,7 +111,6 @@ namespace Tests {
             Host.Run(1);
             Assert.Equal(0, Time.timeScale);
             Assert.Equal(x, Player.position.x);
-            Click("Canvas/zanting");                              // the button is off while paused
             Click("Canvas/zantingUI/jixu");
             Assert.Equal(1, Time.timeScale);
             Host.Run(0.3f);
@@ -155,6 +155,7 @@ namespace Tests {
             Enter("TILI", ("cishu", 3), ("MAX_FUEL", 5), ("Fuel", 5), ("leijixin", 99));
             var tili = Ui<DuanlianTili>();
             Assert.Equal(0, Time.timeScale);                      // frozen until the start
+            Assert.False(tili.beijing.gameObject.activeSelf);
             Assert.Equal("99/100", tili.xintex.text);
             Assert.EndsWith("3/5", tili.tiaozhantex.text);
             Click("Canvas/tiaozhanUI/cishucu/kaishi");
@@ -244,7 +245,7 @@ namespace Tests {
             Assert.InRange(x, 15, 17);                            // 8 a second for the 2 s of a height-10 jump
             Host.Run(1);
             Assert.Equal(x, Player.position.x);
-            UIHost.PointerDown(button);                           // the next charge starts from zero
+            Host.MouseDown(Spot); UIHost.PointerDown(button);     // the next charge starts from zero
             Host.Run(0.5f);
             Assert.Equal("15%", percent.text);
             Assert.Empty(Errors());

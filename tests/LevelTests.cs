@@ -1,40 +1,399 @@
+// Jobs 10 to 18 (the level scene "Level-1") and the joins of issue 7, played as a player plays them:
+// from the main menu (which holds the sound player and the lives timer the level uses), with the
+// start button, touches, clicks, Escape and the runner running into what the course holds (see
+// example/Scenes/Level1.cs for the course of each level).
 using System;
+using System.IO;
 using System.Linq;
 using Example;
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using UnityEngine.UI;
 using Xunit;
-using Xunit.Abstractions;
 
 namespace Tests {
     public class LevelTests : GameTest {
-        readonly ITestOutputHelper o;
-        public LevelTests(ITestOutputHelper o) { this.o = o; }
+        static Menuzhengchang M { get { return Menuzhengchang.instece; } }
+        static Runner P { get { return M.player[0]; } }
+        static string Scene { get { return SceneManager.GetActiveScene().name; } }
 
-        static void Enter(int level, params (string key, int value)[] prefs) {
+        /// <summary>The menu behind its checks: Tongji (which the menu's start and the share button
+        /// call) on an inactive object, its statics set as its Awake's first lines set them.</summary>
+        static void Menu(params (string key, int value)[] prefs) {
+            Host.Build(() => {
+                GameObject go = new GameObject("Tongji");
+                go.SetActive(false);
+                UnityEngine.Object.DontDestroyOnLoad(go);
+                Tongji.instence = go.AddComponent<Tongji>();
+            });
+            using (AndroidJavaClass c = new AndroidJavaClass("com.zalvirio.xfaman.MainActivity"))
+                Tongji._plugin = c.CallStatic<AndroidJavaObject>("getInstance");
             Load(Scenes.Menu, prefs);
+        }
+
+        /// <summary>Opens the menu, chooses the level as the level select saves it, and loads Level-1 as its Start button does.</summary>
+        static void Enter(int level, params (string key, int value)[] prefs) {
+            Menu(prefs);
             PlayerPrefs.SetInt("levleguanka", level);
             SceneManager.LoadScene("Level-1");
             Host.Step(2);
+            Debug.log.Clear();
         }
 
-        [Fact]
-        public void Scratch() {
-            Enter(2);
-            foreach (var l in Debug.log) o.WriteLine(l);
-            Debug.log.Clear();
+        /// <summary>Presses Start and waits out the countdown.</summary>
+        static void Play() {
             Click("Canvas/startBtn");
-            Host.Run(5);
-            var p = Find("Player");
-            o.WriteLine("x " + p.transform.position + " state " + p.GetComponent<Runner>().m_state);
+            Assert.True(Until(() => P.m_state == Runner.State.RUN, 6), "the runner never started");
+        }
+
+        static bool Until(Func<bool> done, float seconds = 10) {
+            for (int i = 0; i < seconds * 60 && !done(); i++) Host.Step();
+            return done();
+        }
+
+        static void RunTo(float x) { Assert.True(Until(() => P.transform.position.x >= x), "the runner did not reach x " + x); }
+
+        static void Tap(float y) {
+            Host.TouchDown(new Vector2(640, y));
+            Host.Step();
+            Host.TouchUp();
+            Host.Step();
+        }
+
+        static void Mouse() {
+            Host.MouseDown(new Vector3(640, 200, 0));
+            Host.Step();
+            Host.MouseUp();
+            Host.Step();
+        }
+
+        static void NoErrors() { Assert.True(Errors().Length == 0, string.Join("\n", Errors())); }
+
+        static bool Shown(string path) { return GameObject.Find(path) != null; }
+
+        // Job 10 (and issue 7: the overlay hides at the end of "beijing").
+        [Fact]
+        public void StartFromTheLevelSelectCountsDownSavesTheAttemptAndTheTutorialJumpClearsTheSpike() {
+            Menu();
+            Click("Canvas/Main/Kaishi");
+            Host.Run(1);
+            Click("Canvas/Levels/Table/content/Level-1");
+            Click("Canvas/Levels/Kaishi");
+            Host.Step();
+            Assert.Equal("Level-1", Scene);
+            Assert.Equal("Levle1(Clone)", GameObject.FindWithTag("win").transform.parent.gameObject.name);
+            Assert.True(Shown("Canvas/beijing"));
+            Host.Run(0.6f);
+            Assert.False(Shown("Canvas/beijing"));
+
+            Click("Canvas/startBtn");
+            Assert.Equal("3", M.daoshu.sprite.name);
+            Assert.False(M.zantingBtn.enabled);
+            Host.Run(1.1f);
+            Assert.Equal("2", M.daoshu.sprite.name);
+            Host.Run(1);
+            Assert.Equal("1", M.daoshu.sprite.name);
+            Host.Run(1);
+            Assert.Equal(1, PlayerPrefs.GetInt("tiaozhancishu1"));
+            Assert.Equal(Language.Get("BENLEVLECICHU") + "1", M.tiaozhancishu.text);
+            Assert.Equal(Runner.State.IDLE, P.m_state);
+            Host.Run(1.3f);
+            Assert.Equal(Runner.State.RUN, P.m_state);
+            Assert.True(M.zantingBtn.enabled);
+
+            Assert.True(Until(() => P.m_state == Runner.State.IDLE));
+            Assert.Equal(Language.Get("TIP001"), M.duihuaneirong.text);
+            Assert.Equal(1, PlayerPrefs.GetInt("Level1ts-1"));
+            Host.Run(0.6f);
+            Click("Canvas/startBtnJUMP");
+            RunTo(27);
+            Assert.True(P.enabled);
+            Assert.False(Shown("Canvas/DuihuaUI"));
+            NoErrors();
+        }
+
+        // Job 11 (and issue 7: Btnchuanzhi reads the level from "levleguanka").
+        [Fact]
+        public void TouchJumpsWithTapCircleAndSoundAndTheBestProgressIsSaved() {
+            Enter(2);
+            Play();
+            RunTo(3);
+            Tap(200);
+            Host.Run(0.2f);
+            Assert.True(P.transform.position.y > 2);
+            Assert.Equal(Color.green, GameObject.Find("Canvas/tapCircle").GetComponent<Image>().color);
+            Assert.Contains(P.GetComponent<AudioSource>().played, s => s.clipName == "jump4");
+            Tap(700);
+            RunTo(20);
+            Host.Step();
+            int percent = int.Parse(M.julis.text.TrimEnd('%'));
+            Assert.InRange(percent, 40, 42);
+            Assert.Equal(percent, PlayerPrefs.GetInt("wancheng2"));
+            Assert.InRange(int.Parse(PlayerPrefs.GetString("levlescro2")), percent, percent + 1);
+            Assert.Equal(Language.Get("ZUIGAIFEN") + PlayerPrefs.GetString("levlescro2") + "%", GameObject.Find("Canvas/zuigaojindu").GetComponent<Text>().text);
+            NoErrors();
+        }
+
+        // Job 12.
+        [Fact]
+        public void RunningThroughCoinsFliesThemToTheCounterAndSavesThem() {
+            Enter(2, ("jinbishu", 10));
+            Play();
+            RunTo(11);
+            Host.Run(0.7f);
+            Assert.Equal(13, PlayerPrefs.GetInt("jinbishu"));
+            Assert.Equal("13", M.jinbiTex.text);
+            Assert.Empty(GameObject.Find("Levle2(Clone)/jinbis").transform.Cast<Transform>());
+            NoErrors();
+        }
+
+        // Job 13.
+        [Fact]
+        public void SpikeKillsInSlowMotionAndTheFailurePanelShowsAttemptsStampPercentAndReviveButtons() {
+            Enter(2, ("shipincishu", 3));
+            Play();
+            Assert.True(Until(() => !P.enabled));
+            Host.Step();
+            Assert.InRange(Time.timeScale, 0.01f, 0.5f);
+            Assert.True(P.GetComponent<Damagable>().issiwang);
+            Assert.True(Until(() => Shown("Canvas/shibaiUI/fuhuoBtn")));
+            Assert.Equal(1f, Time.timeScale);
+            Assert.False(Shown("Player/Runner"));
+            Assert.Equal("1", M.gameJindu.text);
+            Assert.Equal("loseen", M.gaizhang.sprite.name);
+            Assert.Equal("46%", M.jindushu.text);
+            Assert.Equal(46, PlayerPrefs.GetInt("wancheng2"));
+            Assert.Equal(Language.Get("GAMELEVEL") + "2", M.shuomings.text);
+            Assert.True(Shown("Canvas/shibaiUI/RestartBtn") && Shown("Canvas/shibaiUI/fanhuiBtns"));
+            Assert.False(Shown("Canvas/shibaiUI/RestartBtn2"));
+            Assert.False(Shown("Canvas/shibaiUI/fenxiangBtn"));
+            Assert.Equal(Language.Get("SHIPIN") + "(3)", M.shipintext.text);
+            NoErrors();
+        }
+
+        // Job 14.
+        [Fact]
+        public void ReviveSpendsALifeAndPutsTheRunnerBackAtTheCheckpoint() {
+            Enter(2);
+            Play();
+            RunTo(15);
+            Assert.Equal(14f, PlayerPrefs.GetFloat("xzzuobiao"));
+            Assert.True(Until(() => Shown("Canvas/shibaiUI/fuhuoBtn")));
+            int lives = PlayerPrefs.GetInt("Fuel");
+            Click("Canvas/shibaiUI/fuhuoBtn");
+            Assert.Equal(lives - 1, PlayerPrefs.GetInt("Fuel"));
+            Assert.False(Shown("Canvas/shibaiUI"));
+            Assert.True(Until(() => Shown("Canvas/fuhuoquedong3"), 4));
+            Assert.Equal(14f, P.transform.position.x, 2);
+            Assert.True(P.enabled && P.GetComponent<CharacterController>().enabled);
+            Assert.False(P.GetComponent<Damagable>().issiwang);
+            Assert.True(GameObject.Find("Player/Runner").activeSelf);
+            Click("Canvas/fuhuoquedong3");
+            Host.Run(0.5f);
+            Assert.Equal(Runner.State.RUN, P.m_state);
+            Assert.True(P.transform.position.x > 16);
+            NoErrors();
+        }
+
+        // Job 15 (and issue 7: the overlay's "beijing2" loads the menu).
+        [Fact]
+        public void ReachingTheGoalUnlocksTheNextLevelPaysTheFirstClearBonusAndNextLevelGoesToTheLevelSelect() {
+            Enter(2);
+            Play();
+            RunTo(19.5f);
+            Tap(200);
+            Assert.True(Until(() => Shown("Canvas/firstgameUI"), 8));
+            Assert.True(P.enabled);
+            Assert.Equal(Runner.State.WIN, P.m_state);
+            Assert.Equal(1, PlayerPrefs.GetInt("Level-3"));
+            Assert.Equal(1, PlayerPrefs.GetInt("First-2"));
+            int coins = PlayerPrefs.GetInt("jinbishu"), lives = PlayerPrefs.GetInt("Fuel");
+            Click("Canvas/firstgameUI/lingqu");
+            Host.Run(2.5f);
+            Assert.Equal(coins + 300, PlayerPrefs.GetInt("jinbishu"));
+            Assert.Equal(lives + 1, PlayerPrefs.GetInt("Fuel"));
+            Assert.Equal(1, PlayerPrefs.GetInt("First-JL2"));
+            Assert.True(Until(() => Shown("Canvas/shibaiUI/RestartBtn2")));
+            Assert.Equal(Language.Get("NEXTLEVEL"), M.xiayiguan.text);
+            Assert.Equal("winen", M.gaizhang.sprite.name);
+            Assert.Equal("X300", M.bencijinbiTex.text);
+            Assert.False(Shown("Canvas/shibaiUI/fuhuoBtn"));
+            Click("Canvas/shibaiUI/RestartBtn2");
+            Assert.Equal(1, PlayerPrefs.GetInt("xiayiguan"));
+            Assert.True(Until(() => Scene == Scenes.Menu, 2));
             Host.Run(1.5f);
-            o.WriteLine("x " + p.transform.position + " state " + p.GetComponent<Runner>().m_state + " ts " + Time.timeScale);
-                        var spike = GameObject.Find("Levle2(Clone)/ci");
-            o.WriteLine("spike " + (spike == null ? "null" : spike.transform.position + " " + spike.tag + " " + spike.activeInHierarchy));
-            o.WriteLine("flags " + p.GetComponent<CharacterController>().collisionFlags);
-            Host.Run(8);
-            o.WriteLine("x " + p.transform.position + " state " + p.GetComponent<Runner>().m_state + " ts " + Time.timeScale + " en " + p.GetComponent<Runner>().enabled + " shibai " + GameObject.Find("Canvas/shibaiUI") + " " + PlayerPrefs.GetFloat("xzzuobiao"));
-            foreach (var l in Debug.log) o.WriteLine(l);
+            Assert.Equal(0, PlayerPrefs.GetInt("xiayiguan"));
+            Assert.True(Shown("Canvas/Levels"));
+            NoErrors();
+        }
+
+        // Job 16: gravity flip, wings, spring and camera.
+        [Fact]
+        public void GravityFlipRunsOnTheCeilingAndBackAndWingsWithASpringLaunchTheRunnerAndRaiseTheCamera() {
+            Enter(3);
+            Play();
+            Vector3 hud = M.jindu.position;
+            RunTo(23);
+            Host.Run(0.5f);
+            Assert.True(P.transform.position.y > 5, "on the ceiling: " + P.transform.position);
+            Assert.Equal(-1, P.fisfangjump);
+            Assert.Equal(M.jinduPOS.position, M.jindu.position);
+            RunTo(35);
+            Host.Run(1);
+            Assert.InRange(P.transform.position.y, 0.9f, 1.1f);
+            Assert.Equal(1, P.fisfangjump);
+            Assert.Equal(hud, M.jindu.position);
+
+            Enter(4);
+            Play();
+            RunTo(17);
+            Assert.True(GameObject.Find("Player/Runner/GameObject/stickman/chibang") != null);
+            Assert.Equal(5000, P.maxNomJumps);
+            float camY = GameObject.Find("Camera").transform.position.y;
+            RunTo(23);
+            Mouse();
+            Host.Run(1.2f);
+            Assert.Equal(16f, GameObject.Find("Camera").GetComponent<FollowPlayer>().zhengfu);
+            Assert.Equal(camY + 16, GameObject.Find("Camera").transform.position.y, 2);
+            Assert.True(P.transform.position.y > 7, "launched: " + P.transform.position);
+            NoErrors();
+        }
+
+        // Job 16: teleport, leaf, the second runner with split-screen input, moving pieces and culling.
+        [Fact]
+        public void TeleportLeafSecondRunnerAndMovingPiecesDoWhatTheCourseAsks() {
+            Enter(5);
+            Play();
+            int lives = PlayerPrefs.GetInt("Fuel");
+            RunTo(16);
+            Host.Step(3);
+            Assert.InRange(P.transform.position.x, 30, 31);
+            RunTo(37);
+            Assert.Equal(1, PlayerPrefs.GetInt("Zhuanji5"));
+            Assert.Equal(lives + 2, PlayerPrefs.GetInt("Fuel"));
+            Assert.True(Shown("Canvas/shu"));
+
+            Enter(7);
+            Play();
+            Runner p2 = M.player[1];
+            Assert.False(p2.gameObject.activeSelf);
+            RunTo(10);
+            Host.Run(0.3f);
+            Assert.True(p2.gameObject.activeSelf);
+            Assert.True(p2.transform.position.y > 3);
+            Host.Run(1.7f);
+            Tap(500);
+            Host.Run(0.2f);
+            Assert.True(p2.transform.position.y > 2 && P.transform.position.y < 1.1f);
+            Assert.Equal(Color.blue, GameObject.Find("Canvas/tapCircle").GetComponent<Image>().color);
+            Host.Run(0.8f);
+            Tap(200);
+            Host.Run(0.2f);
+            Assert.True(P.transform.position.y > 2 && p2.transform.position.y < 1.1f);
+            Assert.Equal(Color.red, GameObject.Find("Canvas/tapCircle").GetComponent<Image>().color);
+            RunTo(47);
+            Assert.False(p2.gameObject.activeSelf);
+
+            Enter(8);
+            Transform lift = GameObject.Find("shengjiang/15x15roadyidong").transform, back = GameObject.Find("huitou").transform;
+            float liftY = lift.localPosition.y;
+            Assert.True(Shown("tishiUI/near") && !Shown("tishiUI/far"));
+            Transform course = GameObject.FindWithTag("win").transform.parent;
+            Assert.Contains(course.Cast<Transform>(), c => c.gameObject.name == "di" && !c.gameObject.activeSelf);
+            Host.Run(3);
+            Assert.NotEqual(liftY, lift.localPosition.y);
+            Assert.InRange(back.position.x, 26.4f, 33.6f);
+            Transform spawner = GameObject.Find("jiazai").transform;
+            Assert.InRange(spawner.childCount, 2, 4);
+            Assert.True(spawner.Cast<Transform>().All(c => c.gameObject.name == "qidian" || c.position.x > 36));
+            Assert.NotEqual(Quaternion.identity, GameObject.Find("xuanzhuan").transform.rotation);
+            NoErrors();
+        }
+
+        // Job 16: hints and the story talks.
+        [Fact]
+        public void HintsStopTheRunnerUntilTappedAndStoryTalksShowTheirLines() {
+            Enter(9);
+            Play();
+            Assert.True(Until(() => P.m_state == Runner.State.IDLE));
+            Assert.Equal(Language.Get("TIP009"), M.duihuaneirong.text);
+            Assert.True(Shown("Canvas/DuihuaUI") && Shown("Canvas/shou"));
+            Host.Run(0.6f);
+            Click("Canvas/fuhuoquedong3");
+            Host.Run(0.3f);
+            Assert.Equal(Runner.State.RUN, P.m_state);
+            Assert.False(Shown("Canvas/DuihuaUI"));
+
+            Enter(11);
+            Play();
+            Assert.True(Until(() => P.m_state == Runner.State.IDLE));
+            Assert.False(Shown("Canvas/DuihuaUI"));
+            Host.Run(1.1f);
+            Assert.Equal(Language.Get("DUIHUA010"), GameObject.Find("duihua/duihua/ying").GetComponent<TextMesh>().text);
+            Host.Run(4.5f);
+            Assert.Equal(Language.Get("DUIHUA011"), GameObject.Find("duihua/duihua/ying").GetComponent<TextMesh>().text);
+            NoErrors();
+        }
+
+        // Job 17.
+        [Fact]
+        public void PauseFreezesTheRunResumeAndEscapeMenuGoOnAndBackLeavesForTheMenu() {
+            Enter(2);
+            Play();
+            Click("Canvas/zanting");
+            Assert.Equal(0f, Time.timeScale);
+            Assert.Equal("PauseIn", M.zantingami.currentState);
+            float x = P.transform.position.x;
+            Host.Run(1);
+            Assert.Equal(x, P.transform.position.x);
+            Click("Canvas/zantingUI/jixu");
+            Assert.Equal(1f, Time.timeScale);
+            Host.Run(0.2f);
+            Assert.True(P.transform.position.x > x);
+
+            Host.KeyDown(KeyCode.Escape);
+            Host.Step();
+            Host.KeyUp(KeyCode.Escape);
+            Host.Step();
+            Assert.Equal(0f, Time.timeScale);
+            Assert.Contains(GUIHost.Buttons, b => b.text == "Resume");
+            GUIHost.Click("Resume");
+            Host.Step(2);
+            Assert.Equal(1f, Time.timeScale);
+
+            Click("Canvas/zanting");
+            Click("Canvas/zantingUI/fanhui");
+            Assert.Equal(1, PlayerPrefs.GetInt("backMenu"));
+            Assert.True(Until(() => Scene == Scenes.Menu, 2));
+            Host.Step();
+            Assert.Equal(0, PlayerPrefs.GetInt("backMenu"));
+            Assert.True(Shown("Canvas/Main"));
+        }
+
+        // Job 18.
+        [Fact]
+        public void LevelPictureIsWrittenAsPngAndBulletCommentsComeFromTheirTextAndCrossTheScreen() {
+            Enter(6);
+            GameObject.FindWithTag("win").GetComponent<PatrolEnemy>().CaptureScreen(Camera.main, new Rect(0, 0, 64, 36));
+            UnityEngine.Object.FindObjectOfType<DamagableTrigger>().Jieping();
+            foreach (string file in new[] { "Leveltupian6.png", "Screenshot.png" }) {
+                byte[] png = File.ReadAllBytes(Path.Combine(Application.persistentDataPath, file));
+                Assert.Equal(new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G' }, png.Take(4).ToArray());
+            }
+
+            string[] lines = Resources.Load<TextAsset>("danmu").text.Split('\n');
+            M.danmu.SetActive(true);
+            M.danmu.GetComponent<DanmuCon>().Kaishidanmu();
+            Host.Step();
+            Text[] shown = M.danmu.transform.Cast<Transform>().Select(t => t.GetComponent<Text>()).Where(t => t != null).ToArray();
+            Assert.NotEmpty(shown);
+            Assert.All(shown, t => Assert.Contains(t.text, lines));
+            float x0 = shown[0].transform.position.x;
+            Host.Run(0.5f);
+            Assert.True(shown[0] == null || shown[0].transform.position.x < x0 - 150);
+            Host.Run(4);
+            Assert.True(shown[0] == null);
+            NoErrors();
         }
     }
 }

@@ -4,10 +4,11 @@
 // The sound player (Audioyinyue) and the lives timer (TestTime) are not here: they come from the
 // main menu (DontDestroyOnLoad), which is how the game enters this scene.
 //
-// The course: x runs from the start (0) to the goal (50); the ground's top is y 0. Every level has
+// The course: x runs from the start (0) to the goal (50); the ground's top is y 0 and a runner
+// standing on it is at y 1 (the middle of its controller). Every level has
 // coins at x 6-9, a checkpoint at 14 and the goal at 50; a spike at 24 in the plain levels, and the
 // level pieces in their own levels:
-//   1 tutorial hint with the jump button (before the spike)   3 gravity flip under a ceiling
+//   1 tutorial hint with the jump button (at 20, before the spike)   3 gravity flip under a ceiling
 //   4 wings, then a spring                                   5 teleport, leaf
 //   6 a DamagableTrigger at 10 (before the checkpoint)       7 second-runner pickup and its removal
 //   8 moving obstacles, spawner, spinners, culled hint signs 9 hint    11 story talk with the brother
@@ -27,7 +28,7 @@ namespace Example {
             camRoot.Add<FollowPlayer>();
             GameObject mainCam = Kit.Obj("Main Camera", camRoot.transform, Vector3.zero, "MainCamera");
             mainCam.Add<Camera>();
-            GameObject startPos = Kit.Obj("playerstartpos", null, Vector3.zero);
+            GameObject startPos = Kit.Obj("playerstartpos", null, new Vector3(0, 1, 0));
             GameObject fuhuoguang = Kit.Obj("fuhuoguang", null, new Vector3(0, 23, 0));
 
             GameObject duihua = Kit.Obj("duihua", null, new Vector3(0, 5, 0));
@@ -240,9 +241,9 @@ namespace Example {
         /// <summary>A runner with the children the scripts look for: Runner/GameObject/stickman (its
         /// animations) with the wings (chibang), and houlou (the trail).</summary>
         static Runner Runner(string name, string tag, TapCircle tap, bool active) {
-            GameObject go = Kit.Obj(name, null, Vector3.zero, tag, active);
+            GameObject go = Kit.Obj(name, null, new Vector3(0, 1, 0), tag, active);
             go.transform.rotation = Quaternion.Euler(0, 90, 0);
-            go.Add<CharacterController>(cc => { cc.center = new Vector3(0, 1, 0); cc.height = 2; cc.radius = 0.5f; });
+            go.Add<CharacterController>(cc => { cc.height = 2; cc.radius = 0.5f; });
             go.AddComponent<AudioSource>();
             go.AddComponent<Damagable>();
             Runner r = go.AddComponent<Runner>();
@@ -262,6 +263,9 @@ namespace Example {
             houlou.AddComponent<Siwangdaimafangxiang>();
             r.tapCircle = tap;
             r.guns = new SimpleGun[0];
+            // Under one frame: the tutorial jump button's second, delayed jump (Menuzhengchang.KaishigameJump,
+            // Invoke of 0.001 s) must find the cooldown of its first one over.
+            r.jumpCooldownTime = 0.01f;
             r.gravity = 20;
             r.jumpHeight = 2;
             r.moveSpeed = 10;
@@ -307,19 +311,19 @@ namespace Example {
                 coin.AddComponent<Jinbiami>();
                 coin.AddComponent<Zhzuanjinbi>();
             }
-            GameObject fuhuodian = Kit.Obj("fuhuodian", t, new Vector3(14, 0, 0));
+            GameObject fuhuodian = Kit.Obj("fuhuodian", t, new Vector3(14, 1, 0));
             fuhuodian.Add<CapsuleCollider>(cc => { cc.isTrigger = true; cc.height = 12; cc.radius = 0.5f; });
             Kit.Obj("yidongweizhi", fuhuodian.transform, new Vector3(0, 3, 0));
             Kit.Obj("silenzhun", fuhuodian.transform, new Vector3(0, 8, 0));
             fuhuodian.AddComponent<Fuhuodian>();
             if (spike) Piece("ci", t, 24, 0.5f, Vector3.one, false, "ci").AddComponent<NewDaici>();
 
-            GameObject goal = Piece("win", t, 50, 5, new Vector3(1, 20, 6), true, "win");
+            GameObject goal = Piece("win", t, 50, 1, new Vector3(1, 20, 6), true, "win");
             if (n == 30) goal.Add<Sanshiguan>(g => g.effectOnCollect = yanhua);
             else goal.Add<PatrolEnemy>(g => g.effectOnCollect = yanhua);
             root.Add<ChunkManager>(k => k.winobj = goal);
 
-            if (n == 1 || n == 9 || n == 11) Piece("tishi", t, n == 1 ? 18 : 12, 2, new Vector3(1, 4, 6), true).Add<Level1TS>(l => l.tishiID = n);
+            if (n == 1 || n == 9 || n == 11) Piece("tishi", t, n == 1 ? 20 : 12, 2, new Vector3(1, 4, 6), true).Add<Level1TS>(l => l.tishiID = n);
             if (n == 11 || n == 30) Figure("didi", t, n == 11 ? 20 : 56, "didi").Add<Didid>(d => d.ID = n).gameObject.AddComponent<Animator>().AddState("didiJUMP", 1);
             switch (n) {
                 case 3:
@@ -349,8 +353,8 @@ namespace Example {
                     Piece("shui", t, 10, 0.5f, new Vector3(1, 1, 6), true).AddComponent<DamagableTrigger>();
                     break;
                 case 7:
-                    Figure("shuangren", t, 12).Add<Shuangrenp>(p => Kit.Box(p.gameObject, new Vector3(1, 4, 6), true));
-                    GameObject leave = Piece("likai", t, 36, 2, new Vector3(1, 4, 6), true);
+                    Figure("shuangren", t, 10).Add<Shuangrenp>(p => Kit.Box(p.gameObject, new Vector3(1, 4, 6), true));
+                    GameObject leave = Piece("likai", t, 46, 2, new Vector3(1, 4, 6), true);
                     Kit.Obj("CFXM3 Pulse", Kit.Obj("CFXM3_Vortex_Air (Yellow)", leave.transform).Add<ParticleSystem>().transform).AddComponent<ParticleSystem>();
                     Kit.Obj("daoju", leave.transform);
                     leave.AddComponent<Shuangrenp>();

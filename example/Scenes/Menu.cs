@@ -5,7 +5,7 @@
 // the level map the view moves over, and "Canvas" with the menu (Zhujiemian), the shop
 // (ShopController), the level map control (UIlevelkongzhi) and the screens of jiemianUI: main,
 // settings, gym, shop and level select (the level table).
-using System;
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -66,8 +66,8 @@ namespace Example {
             canvasGo.Add<UIlevelkongzhi>(u => {
                 u.cam = mapCam; u.gege = gege.transform; u.didi = didiFigure.transform;
                 u.gegedian = gegedian; u.dididian = dididian;
-                u.gegepos = new System.Collections.Generic.List<Transform>();
-                u.didipos = new System.Collections.Generic.List<Transform>();
+                u.gegepos = new List<Transform>();
+                u.didipos = new List<Transform>();
             });
             Xianshi lives = canvasGo.Add<Xianshi>();
             z.aman = aman;
