@@ -17,27 +17,13 @@ namespace Tests {
         static Runner P { get { return M.player[0]; } }
         static string Scene { get { return SceneManager.GetActiveScene().name; } }
 
-        /// <summary>The menu behind its checks: Tongji (which the menu's start and the share button
-        /// call) on an inactive object, its statics set as its Awake's first lines set them.</summary>
-        static void Menu(params (string key, int value)[] prefs) {
-            Host.Build(() => {
-                GameObject go = new GameObject("Tongji");
-                go.SetActive(false);
-                UnityEngine.Object.DontDestroyOnLoad(go);
-                Tongji.instence = go.AddComponent<Tongji>();
-            });
-            using (AndroidJavaClass c = new AndroidJavaClass("com.zalvirio.xfaman.MainActivity"))
-                Tongji._plugin = c.CallStatic<AndroidJavaObject>("getInstance");
-            Load(Scenes.Menu, prefs);
-        }
-
         /// <summary>Opens the menu, chooses the level as the level select saves it, and loads Level-1 as its Start button does.</summary>
         static void Enter(int level, params (string key, int value)[] prefs) {
-            Menu(prefs);
+            Load(Scenes.Menu, prefs);
+            Debug.log.Clear();
             PlayerPrefs.SetInt("levleguanka", level);
             SceneManager.LoadScene("Level-1");
             Host.Step(2);
-            Debug.log.Clear();
         }
 
         /// <summary>Presses Start and waits out the countdown.</summary>
@@ -74,7 +60,7 @@ namespace Tests {
         // Job 10 (and issue 7: the overlay hides at the end of "beijing").
         [Fact]
         public void StartFromTheLevelSelectCountsDownSavesTheAttemptAndTheTutorialJumpClearsTheSpike() {
-            Menu();
+            Load(Scenes.Menu);
             Click("Canvas/Main/Kaishi");
             Host.Run(1);
             Click("Canvas/Levels/Table/content/Level-1");
@@ -123,7 +109,6 @@ namespace Tests {
             Assert.True(P.transform.position.y > 2);
             Assert.Equal(Color.green, GameObject.Find("Canvas/tapCircle").GetComponent<Image>().color);
             Assert.Contains(P.GetComponent<AudioSource>().played, s => s.clipName == "jump4");
-            Tap(700);
             RunTo(20);
             Host.Step();
             int percent = int.Parse(M.julis.text.TrimEnd('%'));
@@ -202,6 +187,10 @@ namespace Tests {
             Play();
             RunTo(19.5f);
             Tap(200);
+            RunTo(50.5f);
+            Host.Run(0.3f);
+            Assert.True(Shown("yanhua(Clone)"));
+            Assert.False(M.zantingBtn.enabled);
             Assert.True(Until(() => Shown("Canvas/firstgameUI"), 8));
             Assert.True(P.enabled);
             Assert.Equal(Runner.State.WIN, P.m_state);
@@ -294,18 +283,27 @@ namespace Tests {
             RunTo(47);
             Assert.False(p2.gameObject.activeSelf);
 
-            Enter(8);
+            Enter(8, ("tiaoyueli", 10));
+            Assert.True(Shown("kaishi/daoju/Runner/GameObject/stickman/chibang"));
+            Assert.True(GameObject.Find("kaishi/daoju/Runner/GameObject/stickman").GetComponent<Animation>().IsPlaying("idle"));
+            ParticleSystem trail = GameObject.Find("Player/houlou").GetComponent<ParticleSystem>();
+            Assert.True(trail.isPlaying);
+            Assert.Equal(ParticleSystemSimulationSpace.World, trail.forceOverLifetime.space);
             Transform lift = GameObject.Find("shengjiang/15x15roadyidong").transform, back = GameObject.Find("huitou").transform;
             float liftY = lift.localPosition.y;
             Assert.True(Shown("tishiUI/near") && !Shown("tishiUI/far"));
             Transform course = GameObject.FindWithTag("win").transform.parent;
             Assert.Contains(course.Cast<Transform>(), c => c.gameObject.name == "di" && !c.gameObject.activeSelf);
-            Host.Run(3);
-            Assert.NotEqual(liftY, lift.localPosition.y);
-            Assert.InRange(back.position.x, 26.4f, 33.6f);
             Transform spawner = GameObject.Find("jiazai").transform;
-            Assert.InRange(spawner.childCount, 2, 4);
-            Assert.True(spawner.Cast<Transform>().All(c => c.gameObject.name == "qidian" || c.position.x > 36));
+            var spawned = new System.Collections.Generic.HashSet<GameObject>();
+            for (int i = 0; i < 180; i++) {
+                Host.Step();
+                foreach (Transform c in spawner)
+                    if (c.gameObject.name != "qidian") { spawned.Add(c.gameObject); Assert.True(c.position.x > 36); }
+                Assert.InRange(back.position.x, 26.4f, 33.6f);
+            }
+            Assert.InRange(spawned.Count, 3, 4);
+            Assert.NotEqual(liftY, lift.localPosition.y);
             Assert.NotEqual(Quaternion.identity, GameObject.Find("xuanzhuan").transform.rotation);
             NoErrors();
         }
@@ -332,7 +330,10 @@ namespace Tests {
             Assert.Equal(Language.Get("DUIHUA010"), GameObject.Find("duihua/duihua/ying").GetComponent<TextMesh>().text);
             Host.Run(4.5f);
             Assert.Equal(Language.Get("DUIHUA011"), GameObject.Find("duihua/duihua/ying").GetComponent<TextMesh>().text);
+            Assert.Null(GameObject.FindWithTag("didi").transform.parent);
             NoErrors();
+            Enter(11);
+            Assert.Null(GameObject.FindWithTag("didi"));
         }
 
         // Job 17.
@@ -393,6 +394,141 @@ namespace Tests {
             Assert.True(shown[0] == null || shown[0].transform.position.x < x0 - 150);
             Host.Run(4);
             Assert.True(shown[0] == null);
+            NoErrors();
+        }
+
+        // Issue 7: a coin touched by both runners starts its flight once.
+        [Fact]
+        public void CoinsRunThroughByBothRunnersCountOnce() {
+            Enter(31);
+            Assert.True(M.player[1].gameObject.activeSelf);
+            Play();
+            RunTo(11);
+            Assert.True(M.player[1].transform.position.x > 10);
+            Host.Run(0.7f);
+            Assert.Equal(3, PlayerPrefs.GetInt("jinbishu"));
+            NoErrors();
+        }
+
+        // Issue 7: a click on the dialogue box shows its whole text at once (the last level's winning talk).
+        [Fact]
+        public void WinningTheLastSingleRunnerLevelPlaysTheTalkAndAClickShowsTheBoxTextAtOnce() {
+            Enter(30);
+            Play();
+            RunTo(50);
+            Host.Run(2.2f);
+            Assert.Equal(1, PlayerPrefs.GetInt("Level-31"));
+            Assert.Equal(1, PlayerPrefs.GetInt("jialevle"));
+            Assert.True(Shown("Canvas/Winduihua"));
+            Assert.True(Until(() => Shown("Canvas/fuhuiUI"), 25));
+            Host.Run(0.3f);
+            Text box = M.fuhuiUI.GetComponent<DuihuaKuangUI>().text;
+            string all = Language.Get("DUIHUA042");
+            Assert.True(box.text.Length < all.Length);
+            Click("Canvas/fuhuiUI");
+            Assert.StartsWith(all, box.text);
+            NoErrors();
+        }
+
+        // Rules the revive rests on: no checkpoint reached, no revive; no lives, the shop.
+        [Fact]
+        public void TrapBeforeTheCheckpointOffersNoReviveAndReviveWithoutLivesOpensTheShop() {
+            Enter(6);
+            Play();
+            Assert.True(Until(() => !P.enabled));
+            Assert.Equal(0f, PlayerPrefs.GetFloat("xzzuobiao"));
+            Assert.True(Until(() => Shown("Canvas/shibaiUI/RestartBtn2")));
+            Assert.True(Shown("Canvas/shibaiUI/fanhuiBtns2"));
+            Assert.False(Shown("Canvas/shibaiUI/fuhuoBtn"));
+            Assert.Equal(PlayerPrefs.GetInt("wancheng6") + "%", M.jindushu.text);
+
+            Enter(2, ("Fuel", 0));
+            Play();
+            Assert.True(Until(() => Shown("Canvas/shibaiUI/fuhuoBtn")));
+            Click("Canvas/shibaiUI/fuhuoBtn");
+            Assert.True(Shown("Canvas/shop"));
+            Assert.Equal("shopIN", M.shopami.currentState);
+            Assert.Equal(0, PlayerPrefs.GetInt("Fuel"));
+            Assert.True(Shown("Canvas/shibaiUI"));
+            Host.Step();
+            Assert.Equal("0/5", GameObject.Find("Canvas/shop/ranliao").GetComponent<Text>().text);
+            Click("Canvas/shop/guanbi");
+            Host.Run(0.6f);
+            Assert.False(Shown("Canvas/shop"));
+            NoErrors();
+        }
+
+        // Rules of the results buttons in Chinese: the video reward and the share through the plugin.
+        [Fact]
+        public void VideoButtonPaysCoinsAndCountsDownAndShareAsksThePlugin() {
+            PlayerPrefs.SetString("YUYAN", "ZH");
+            Enter(2, ("shipincishu", 3), ("jinbishu", 100));
+            Play();
+            Assert.True(Until(() => Shown("Canvas/shibaiUI/fenxiangBtn"), 15));
+            Assert.Equal("lose", M.gaizhang.sprite.name);
+            Assert.NotEqual("", M.fenxianghua.text);
+            Click("Canvas/shibaiUI/shipinbofang");
+            Assert.Equal(103 + 2000, PlayerPrefs.GetInt("jinbishu"));
+            Assert.Equal(2, PlayerPrefs.GetInt("shipincishu"));
+            Assert.Equal(Language.Get("SHIPIN") + "(2)", M.shipintext.text);
+            Assert.False(Shown("Canvas/shibaiUI/shipinbofang"));
+            Click("Canvas/shibaiUI/fenxiangBtn");
+            Assert.Contains("WeixinFenxianghaoyou()", StandIn.PluginStandIn.Calls);
+            NoErrors();
+        }
+
+        // Rule of jump level 10: wings, and the jump moves to the mouse with one jump in the air.
+        [Fact]
+        public void JumpLevelTenGivesWingsAndAnAirJumpByMouse() {
+            Enter(2, ("tiaoyueli", 10));
+            Assert.True(Shown("Player/Runner/GameObject/stickman/chibang"));
+            Play();
+            RunTo(2);
+            Tap(200);
+            Host.Run(0.2f);
+            Assert.Equal(1f, P.transform.position.y, 2);
+            Mouse();
+            Host.Run(0.25f);
+            Mouse();
+            float top = 0;
+            for (int i = 0; i < 60; i++) { Host.Step(); top = Math.Max(top, P.transform.position.y); }
+            Assert.InRange(top, 4.5f, 6);
+            Mouse();
+            Host.Run(0.2f);
+            Assert.True(P.transform.position.y < top - 0.5f);
+            NoErrors();
+        }
+
+        // Issue 7: "beijing3" plays the level again; the pause panel's gym and shop exits take the menu's routes.
+        [Fact]
+        public void RestartReloadsTheLevelAndGymAndShopExitsOpenThoseMenuScreens() {
+            Enter(2);
+            Play();
+            Menuzhengchang first = M;
+            Click("Canvas/zanting");
+            Click("Canvas/zantingUI/chongxin");
+            Assert.True(Until(() => M != first, 2));
+            Assert.Equal("Level-1", Scene);
+            Assert.Equal("Levle2(Clone)", GameObject.FindWithTag("win").transform.parent.gameObject.name);
+            Host.Step();
+            Assert.Equal(1f, Time.timeScale);
+            Assert.True(Shown("Canvas/startBtn") && Shown("Canvas/beijing"));
+            Play();
+            Assert.Equal(2, PlayerPrefs.GetInt("tiaozhancishu2"));
+
+            Click("Canvas/zanting");
+            Click("Canvas/zantingUI/jianshen");
+            Assert.True(Until(() => Scene == Scenes.Menu, 2));
+            Host.Run(1.2f);
+            Assert.True(Shown("Canvas/Gym"));
+            Assert.Equal(0, PlayerPrefs.GetInt("isexittili"));
+
+            Enter(2);
+            Click("Canvas/zanting");
+            Click("Canvas/zantingUI/shangdian");
+            Assert.True(Until(() => Scene == Scenes.Menu, 2));
+            Host.Run(1.2f);
+            Assert.True(Shown("Canvas/Shop"));
             NoErrors();
         }
     }

@@ -5,16 +5,15 @@
 // main menu (DontDestroyOnLoad), which is how the game enters this scene.
 //
 // The course: x runs from the start (0) to the goal (50); the ground's top is y 0 and a runner
-// standing on it is at y 1 (the middle of its controller). Every level has
-// coins at x 6-9, a checkpoint at 14 and the goal at 50; a spike at 24 in the plain levels, and the
-// level pieces in their own levels:
-//   1 tutorial hint with the jump button (at 20, before the spike)   3 gravity flip under a ceiling
-//   4 wings, then a spring                                   5 teleport, leaf
-//   6 a DamagableTrigger at 10 (before the checkpoint)       7 second-runner pickup and its removal
-//   8 moving obstacles, spawner, spinners, culled hint signs 9 hint    11 story talk with the brother
+// standing on it is at y 1 (the middle of its controller). Every level has coins at x 6-9, a
+// checkpoint at 14 and the goal at 50; the plain levels (1, 2, 10, 12-29) a spike at 24; and the
+// level pieces are in their own levels:
+//   1  the tutorial hint at 20, with the jump button      3  gravity flip under a ceiling, and back
+//   4  wings, then a spring                                5  teleport, leaf
+//   6  a DamagableTrigger at 10, before the checkpoint     7  second-runner pickup, and its removal
+//   8  moving obstacles, spawner, spinners, hint signs     9  a hint       11  story talk (brother)
 //   30 the last single-runner level: its goal (Sanshiguan) plays the winning talk
 //   31-40 two runners from the start.
-using System;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -69,7 +68,7 @@ namespace Example {
             // countdown and attempts
             m.daoshu = Kit.Image("daoshu", c);
             m.daoshuani = Kit.Animator(m.daoshu.gameObject, "TiaoZhan", "TiaoZhanOUT");
-            m.tu1 = Sprite("1"); m.tu2 = Sprite("2"); m.tu3 = Sprite("3");
+            m.tu1 = LevelSprite("1"); m.tu2 = LevelSprite("2"); m.tu3 = LevelSprite("3");
             GameObject tiaozhan = Kit.UI("tiaozhan", c);
             m.tiaozhanami = Kit.Animator(tiaozhan, "TiaoZhan", "TiaoZhanOUT2");
             m.tiaozhancishu = Kit.Text("tiaozhancishu", tiaozhan.transform);
@@ -102,8 +101,8 @@ namespace Example {
             m.jindutiaos = Kit.Image("jindutiaos", s);
             m.gaizhang = Kit.Image("gaizhang", s);
             m.zhushenglostui = Kit.Image("zhushenglostui", s);
-            m.win = Sprite("win"); m.lose = Sprite("lose"); m.winen = Sprite("winen"); m.loseen = Sprite("loseen");
-            m.winzhu = Sprite("winzhu"); m.lostzhu = Sprite("lostzhu");
+            m.win = LevelSprite("win"); m.lose = LevelSprite("lose"); m.winen = LevelSprite("winen"); m.loseen = LevelSprite("loseen");
+            m.winzhu = LevelSprite("winzhu"); m.lostzhu = LevelSprite("lostzhu");
             m.tiaozhancoloren = Kit.Text("tiaozhancoloren", s);
             m.tiaozhancolorenzh = Kit.Text("tiaozhancolorenzh", s);
             m.tiaozhanshu = Kit.Text("tiaozhanshu", s);
@@ -149,7 +148,7 @@ namespace Example {
                 d.text = Kit.Text("text", fuhuiUI.transform);
                 d.okbtnobj = Kit.Button("ok", fuhuiUI.transform, () => d.OkBtn(), false).gameObject;
                 d.nextbtnobj = Kit.Button("next", fuhuiUI.transform, () => d.NextBtn(), false).gameObject;
-                d.fuqin = Sprite("fuqin");
+                d.fuqin = LevelSprite("fuqin");
             });
             m.fuhuiUI = fuhuiUI;
             m.fuhuoguang = fuhuoguang;
@@ -183,8 +182,8 @@ namespace Example {
             m.beijingse = overlay;
 
             // ---- the runners ----
-            Runner player = Runner("Player", "Player", tap, true);
-            Runner player2 = Runner("Player2", "Untagged", tap, false);
+            Runner player = LevelRunner("Player", "Player", tap, true);
+            Runner player2 = LevelRunner("Player2", "Untagged", tap, false);
             m.player = new[] { player, player2 };
             m.playerstartpos = startPos;
             camRoot.GetComponent<FollowPlayer>().player = player.transform;
@@ -206,7 +205,7 @@ namespace Example {
                 b.win = m.shibaiami;
                 b.deaed = m.shibaiami;
                 b.julis = Kit.Obj("julis", hud.transform).AddComponent<TextMesh>();
-                b.jindu = Kit.Text("jindu", c);
+                b.jindu = Kit.Text("jinduText", c);
                 b.zuigaojindu = Kit.Text("zuigaojindu", c);
                 b.playerstartpos = startPos;
                 b.playerrenwu = player.gameObject;
@@ -232,15 +231,15 @@ namespace Example {
             mover.AddComponent<NewDaici>();
 
             var levels = new GameObject[LevelCount];
-            for (int i = 0; i < LevelCount; i++) levels[i] = Course(i + 1, prefabs.transform, yanhua, mover, mainCam, player);
+            for (int i = 0; i < LevelCount; i++) levels[i] = LevelCourse(i + 1, prefabs.transform, yanhua, mover, mainCam, player);
             Kit.Obj("GameControlleres").Add<GameControlleres>(g => g.Levels = levels);
         }
 
-        static Sprite Sprite(string name) { return new Sprite { name = name }; }
+        static Sprite LevelSprite(string name) { return new Sprite { name = name }; }
 
         /// <summary>A runner with the children the scripts look for: Runner/GameObject/stickman (its
         /// animations) with the wings (chibang), and houlou (the trail).</summary>
-        static Runner Runner(string name, string tag, TapCircle tap, bool active) {
+        static Runner LevelRunner(string name, string tag, TapCircle tap, bool active) {
             GameObject go = Kit.Obj(name, null, new Vector3(0, 1, 0), tag, active);
             go.transform.rotation = Quaternion.Euler(0, 90, 0);
             go.Add<CharacterController>(cc => { cc.height = 2; cc.radius = 0.5f; });
@@ -249,14 +248,14 @@ namespace Example {
             Runner r = go.AddComponent<Runner>();
             GameObject stickman = Kit.Obj("stickman", Kit.Obj("GameObject", Kit.Obj("Runner", go.transform).transform).transform);
             r.m_animation = stickman.AddComponent<Animation>();
-            r.idleAnimation = Clip(r.m_animation, "idle");
-            r.walk = Clip(r.m_animation, "walk");
-            r.runAnimation = Clip(r.m_animation, "run");
-            r.jumpPoseAnimation = Clip(r.m_animation, "jump");
-            r.winAnimation = Clip(r.m_animation, "win");
+            r.idleAnimation = LevelClip(r.m_animation, "idle");
+            r.walk = LevelClip(r.m_animation, "walk");
+            r.runAnimation = LevelClip(r.m_animation, "run");
+            r.jumpPoseAnimation = LevelClip(r.m_animation, "jump");
+            r.winAnimation = LevelClip(r.m_animation, "win");
             r.fei = Kit.Obj("chibang", stickman.transform, null, null, false).AddComponent<Animation>();
-            Clip(r.fei, "run");
-            Clip(r.fei, "jump");
+            LevelClip(r.fei, "run");
+            LevelClip(r.fei, "jump");
             r.par = Kit.Obj("par", go.transform).AddComponent<ParticleSystem>();
             GameObject houlou = Kit.Obj("houlou", go.transform);
             houlou.AddComponent<ParticleSystem>();
@@ -272,41 +271,41 @@ namespace Example {
             return r;
         }
 
-        static AnimationClip Clip(Animation a, string name) {
+        static AnimationClip LevelClip(Animation a, string name) {
             AnimationClip clip = new AnimationClip(name, 0.5f);
             a.AddClip(clip, name);
             return clip;
         }
 
-        static GameObject Piece(string name, Transform parent, float x, float y, Vector3 size, bool trigger, string tag = null) {
+        static GameObject LevelPiece(string name, Transform parent, float x, float y, Vector3 size, bool trigger, string tag = null) {
             GameObject go = Kit.Obj(name, parent, new Vector3(x, y, 0), tag);
             Kit.Box(go, size, trigger);
             return go;
         }
 
         /// <summary>The stand-in figure of the brother and the idle runners: daoju/Runner/GameObject/stickman (with the wings).</summary>
-        static GameObject Figure(string name, Transform parent, float x, string tag = null) {
+        static GameObject LevelFigure(string name, Transform parent, float x, string tag = null) {
             GameObject go = Kit.Obj(name, parent, new Vector3(x, 0, 0), tag);
             GameObject stickman = Kit.Obj("stickman", Kit.Obj("GameObject", Kit.Obj("Runner", Kit.Obj("daoju", go.transform).transform).transform).transform);
             Animation a = stickman.AddComponent<Animation>();
-            Clip(a, "idle");
-            Clip(a, "jump");
+            LevelClip(a, "idle");
+            LevelClip(a, "jump");
             stickman.AddComponent<Renwudaoju>();
             Kit.Obj("chibang", stickman.transform, null, null, false);
             return go;
         }
 
         /// <summary>The level prefab of level n (see the top of this file), a template under the inactive holder.</summary>
-        static GameObject Course(int n, Transform holder, GameObject yanhua, GameObject mover, GameObject cam, Runner player) {
+        static GameObject LevelCourse(int n, Transform holder, GameObject yanhua, GameObject mover, GameObject cam, Runner player) {
             GameObject root = Kit.Obj("Levle" + n, holder);
             Transform t = root.transform;
             root.AddComponent<LevelYouhua>();
             bool spike = n == 1 || n == 2 || n == 10 || (n >= 12 && n <= 29);
-            for (int x = -5; x <= 85; x += 10) Piece("di", t, x, -0.5f, new Vector3(10, 1, 6), false);
+            for (int x = -5; x <= 85; x += 10) LevelPiece("di", t, x, -0.5f, new Vector3(10, 1, 6), false);
 
             GameObject coins = Kit.Obj("jinbis", t, new Vector3(6, 0, 0));
             for (int i = 0; i < 3; i++) {
-                GameObject coin = Piece("jinbi", coins.transform, 1.5f * i, 1, new Vector3(0.8f, 0.8f, 2), true);
+                GameObject coin = LevelPiece("jinbi", coins.transform, 1.5f * i, 1, new Vector3(0.8f, 0.8f, 2), true);
                 coin.AddComponent<AudioSource>();
                 coin.AddComponent<Jinbiami>();
                 coin.AddComponent<Zhzuanjinbi>();
@@ -316,26 +315,26 @@ namespace Example {
             Kit.Obj("yidongweizhi", fuhuodian.transform, new Vector3(0, 3, 0));
             Kit.Obj("silenzhun", fuhuodian.transform, new Vector3(0, 8, 0));
             fuhuodian.AddComponent<Fuhuodian>();
-            if (spike) Piece("ci", t, 24, 0.5f, Vector3.one, false, "ci").AddComponent<NewDaici>();
+            if (spike) LevelPiece("ci", t, 24, 0.5f, Vector3.one, false, "ci").AddComponent<NewDaici>();
 
-            GameObject goal = Piece("win", t, 50, 1, new Vector3(1, 20, 6), true, "win");
+            GameObject goal = LevelPiece("win", t, 50, 1, new Vector3(1, 20, 6), true, "win");
             if (n == 30) goal.Add<Sanshiguan>(g => g.effectOnCollect = yanhua);
             else goal.Add<PatrolEnemy>(g => g.effectOnCollect = yanhua);
             root.Add<ChunkManager>(k => k.winobj = goal);
 
-            if (n == 1 || n == 9 || n == 11) Piece("tishi", t, n == 1 ? 20 : 12, 2, new Vector3(1, 4, 6), true).Add<Level1TS>(l => l.tishiID = n);
-            if (n == 11 || n == 30) Figure("didi", t, n == 11 ? 20 : 56, "didi").Add<Didid>(d => d.ID = n).gameObject.AddComponent<Animator>().AddState("didiJUMP", 1);
+            if (n == 1 || n == 9 || n == 11) LevelPiece("tishi", t, n == 1 ? 20 : 12, 2, new Vector3(1, 4, 6), true).Add<Level1TS>(l => l.tishiID = n);
+            if (n == 11 || n == 30) LevelFigure("didi", t, n == 11 ? 20 : 56, "didi").Add<Didid>(d => d.ID = n).gameObject.AddComponent<Animator>().AddState("didiJUMP", 1);
             switch (n) {
                 case 3:
-                    Piece("fanzhuan", t, 20, 5, new Vector3(1, 10, 6), true, "Fanzhongli").AddComponent<Fanzhongli>();
-                    for (int x = 21; x <= 35; x += 2) Piece("ding", t, x, 8.5f, new Vector3(2, 1, 6), false);
-                    Piece("huifu", t, 32, 5, new Vector3(1, 10, 6), true).AddComponent<Fanzhongli>();
+                    LevelPiece("fanzhuan", t, 20, 5, new Vector3(1, 10, 6), true, "Fanzhongli").AddComponent<Fanzhongli>();
+                    for (int x = 21; x <= 35; x += 2) LevelPiece("ding", t, x, 8.5f, new Vector3(2, 1, 6), false);
+                    LevelPiece("huifu", t, 32, 5, new Vector3(1, 10, 6), true).AddComponent<Fanzhongli>();
                     break;
                 case 4:
-                    GameObject wings = Piece("chibang", t, 16, 1, new Vector3(1, 2, 6), true);
+                    GameObject wings = LevelPiece("chibang", t, 16, 1, new Vector3(1, 2, 6), true);
                     wings.AddComponent<Chibang>();
                     Kit.Obj("yumao", wings.transform);
-                    GameObject spring = Piece("tanhuang", t, 26, 1, new Vector3(2, 6, 6), true);
+                    GameObject spring = LevelPiece("tanhuang", t, 26, 1, new Vector3(2, 6, 6), true);
                     Kit.Animator(spring, "tanhuang");
                     spring.AddComponent<AudioSource>();
                     spring.Add<Tanhuang>(h => {
@@ -344,32 +343,32 @@ namespace Example {
                     });
                     break;
                 case 5:
-                    GameObject door = Piece("shunyi", t, 16, 2, new Vector3(1, 4, 6), true);
+                    GameObject door = LevelPiece("shunyi", t, 16, 2, new Vector3(1, 4, 6), true);
                     Kit.Obj("pos", door.transform, new Vector3(14, 0, 0));
                     door.AddComponent<Shunyidaima>();
-                    Piece("shuye", t, 36, 1, new Vector3(1, 2, 6), true).Add<Shuyecontro>(l => l.shuID = 5);
+                    LevelPiece("shuye", t, 36, 1, new Vector3(1, 2, 6), true).Add<Shuyecontro>(l => l.shuID = 5);
                     break;
                 case 6:
-                    Piece("shui", t, 10, 0.5f, new Vector3(1, 1, 6), true).AddComponent<DamagableTrigger>();
+                    LevelPiece("shui", t, 10, 0.5f, new Vector3(1, 1, 6), true).AddComponent<DamagableTrigger>();
                     break;
                 case 7:
-                    Figure("shuangren", t, 10).Add<Shuangrenp>(p => Kit.Box(p.gameObject, new Vector3(1, 4, 6), true));
-                    GameObject leave = Piece("likai", t, 46, 2, new Vector3(1, 4, 6), true);
+                    LevelFigure("shuangren", t, 10).Add<Shuangrenp>(p => Kit.Box(p.gameObject, new Vector3(1, 4, 6), true));
+                    GameObject leave = LevelPiece("likai", t, 46, 2, new Vector3(1, 4, 6), true);
                     Kit.Obj("CFXM3 Pulse", Kit.Obj("CFXM3_Vortex_Air (Yellow)", leave.transform).Add<ParticleSystem>().transform).AddComponent<ParticleSystem>();
                     Kit.Obj("daoju", leave.transform);
                     leave.AddComponent<Shuangrenp>();
                     break;
                 case 8:
-                    Figure("kaishi", t, -3).AddComponent<Kaishipalyer>();
+                    LevelFigure("kaishi", t, -3).AddComponent<Kaishipalyer>();
                     GameObject lift = Kit.Obj("shengjiang", t, new Vector3(20, 6, 0));
-                    Piece("15x15roadyidong", lift.transform, 0, 0, Vector3.one, false);
+                    LevelPiece("15x15roadyidong", lift.transform, 0, 0, Vector3.one, false);
                     lift.Add<ZhangaiMove>(z => { z.yidong = 2; z.speed = 2; });
-                    Piece("qiang", t, 26, 6, Vector3.one, false);
-                    Piece("qiang", t, 34, 6, Vector3.one, false);
-                    GameObject back = Piece("huitou", t, 30, 6, Vector3.one, false);
+                    LevelPiece("qiang", t, 26, 6, Vector3.one, false);
+                    LevelPiece("qiang", t, 34, 6, Vector3.one, false);
+                    GameObject back = LevelPiece("huitou", t, 30, 6, Vector3.one, false);
                     back.Add<Rigidbody>(r => r.useGravity = false);
                     back.Add<Newzhangai>(z => z.speed = 3);
-                    Piece("xiaoshi", t, 36, 12, Vector3.one, false, "xiaoshi");
+                    LevelPiece("xiaoshi", t, 36, 12, Vector3.one, false, "xiaoshi");
                     GameObject spawner = Kit.Obj("jiazai", t, new Vector3(44, 12, 0));
                     Kit.Obj("qidian", spawner.transform);
                     spawner.Add<Jiazaihengyi>(j => { j.obj = mover; j.speeds = 4; j.shuaxin = 1; });

@@ -13,7 +13,11 @@ namespace UnityEngine {
     public class Object {
         internal bool m_destroyed;
         private string m_name = "";
-        public string name { get { return m_name; } set { m_name = value; } }
+        // A component's name is its object's name, as in the engine.
+        public string name {
+            get { return this is Component c && c.m_gameObject != null ? c.m_gameObject.name : m_name; }
+            set { if (this is Component c && c.m_gameObject != null) c.m_gameObject.name = value; else m_name = value; }
+        }
 
         internal static bool IsAlive(Object o) { return !ReferenceEquals(o, null) && !o.m_destroyed; }
         public static implicit operator bool(Object o) { return IsAlive(o); }
@@ -98,7 +102,6 @@ namespace UnityEngine {
         public Component AddComponent(Type type) {
             Component c = (Component)Activator.CreateInstance(type);
             c.gameObject = this;
-            c.name = name;
             components.Add(c);
             Engine.ComponentAdded(c);
             return c;
@@ -701,7 +704,7 @@ namespace UnityEngine {
             foreach (Component c in src.components.Skip(1)) {
                 if (c.m_destroyed) continue;
                 Component n = (Component)Activator.CreateInstance(c.GetType());
-                n.gameObject = go; n.name = go.name;
+                n.gameObject = go;
                 if (n is Behaviour nb) nb.m_enabled = ((Behaviour)c).m_enabled;
                 go.components.Add(n);
                 map[c] = n;
