@@ -131,8 +131,6 @@ namespace UnityEngine {
         /// <summary>The name of the state playing, or null.</summary>
         public string currentState { get { return m_current?.name; } }
         /// <summary>Seconds into the state playing.</summary>
-        public float currentTime { get { return m_time; } }
-        public float currentNormalizedTime { get { return m_current != null && m_current.length > 0 ? m_time / m_current.length : 0; } }
 
         public void Play(string stateName) { Play(stateName, -1, float.NegativeInfinity); }
         public void Play(string stateName, int layer) { Play(stateName, layer, float.NegativeInfinity); }

@@ -193,12 +193,9 @@ namespace UnityEngine {
         public void StopCoroutine(string methodName) { Engine.StopCoroutines(this, c => c.methodName == methodName); }
         public void StopCoroutine(IEnumerator routine) { Engine.StopCoroutines(this, c => c.root == routine); }
         public void StopCoroutine(Coroutine routine) { Engine.StopCoroutines(this, c => c == routine); }
-        public void StopAllCoroutines() { Engine.StopCoroutines(this, c => true); }
 
         public void Invoke(string methodName, float time) { Engine.AddInvoke(this, methodName, time, -1); }
         public void InvokeRepeating(string methodName, float time, float repeatRate) { Engine.AddInvoke(this, methodName, time, repeatRate); }
-        public void CancelInvoke() { Engine.invokes.RemoveAll(i => i.owner == this); }
-        public void CancelInvoke(string methodName) { Engine.invokes.RemoveAll(i => i.owner == this && i.method == methodName); }
 
         public static void print(object message) { Debug.Log(message); }
     }
@@ -254,7 +251,6 @@ namespace UnityEngine {
         public Vector3 localPosition { get { return m_localPosition; } set { m_localPosition = value; } }
         public Quaternion localRotation { get { return m_localRotation; } set { m_localRotation = value; } }
         public Vector3 localScale { get { return m_localScale; } set { m_localScale = value; } }
-        public Vector3 localEulerAngles { get { return m_localRotation.eulerAngles; } set { m_localRotation = Quaternion.Euler(value); } }
 
         public Vector3 position {
             get { return m_parent == null ? m_localPosition : m_parent.TransformPoint(m_localPosition); }
@@ -279,7 +275,6 @@ namespace UnityEngine {
             return new Vector3(Div(v.x, s.x), Div(v.y, s.y), Div(v.z, s.z));
         }
 
-        public void Translate(Vector3 v) { position += rotation * v; }
         public void Rotate(Vector3 euler) { m_localRotation = m_localRotation * Quaternion.Euler(euler); }
         public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
         public void Rotate(Vector3 axis, float angle) { m_localRotation = m_localRotation * Quaternion.AngleAxis(angle, axis); }
@@ -302,7 +297,6 @@ namespace UnityEngine {
     }
 
     public class RectTransform : Transform {
-        public Vector2 anchoredPosition { get { return localPosition; } set { localPosition = new Vector3(value.x, value.y, localPosition.z); } }
         public Vector2 sizeDelta = new Vector2(100, 100);
         public Rect rect { get { return new Rect(-sizeDelta.x / 2, -sizeDelta.y / 2, sizeDelta.x, sizeDelta.y); } }
     }
@@ -336,7 +330,6 @@ namespace UnityEngine {
     public struct Touch {
         public Vector2 position { get; set; }
         public TouchPhase phase { get; set; }
-        public int fingerId { get; set; }
     }
 
     public static class Input {
@@ -416,8 +409,6 @@ namespace UnityEngine {
         public static void SetInt(string key, int value) { Values[key] = value; dirty = true; }
         public static void SetFloat(string key, float value) { Values[key] = value; dirty = true; }
         public static void SetString(string key, string value) { Values[key] = value ?? ""; dirty = true; }
-        public static bool HasKey(string key) { return Values.ContainsKey(key); }
-        public static void DeleteKey(string key) { dirty |= Values.Remove(key); }
         public static void Save() {
             if (values == null) return;
             Directory.CreateDirectory(Application.persistentDataPath);
@@ -436,7 +427,6 @@ namespace UnityEngine {
         public static bool EchoLog = true;
         /// <summary>Seconds of each frame the host runs.</summary>
         public static float FrameTime = 1f / 60f;
-        public static int FrameCount { get; private set; }
 
         public static void RegisterScene(string name, Action build) { scenes[name] = build; }
 
@@ -463,7 +453,7 @@ namespace UnityEngine {
 
         /// <summary>Runs frames: input, fixed steps, Update, coroutines and Invokes, animation, LateUpdate, OnGUI, destroys and scene loads.</summary>
         public static void Step(int frames = 1) {
-            for (int i = 0; i < frames && !Application.isQuitting; i++) { Engine.Frame(FrameTime); FrameCount++; }
+            for (int i = 0; i < frames && !Application.isQuitting; i++) { Engine.Frame(FrameTime); }
         }
         public static void Run(float seconds) { Step(Math.Max(1, (int)Math.Round(seconds / FrameTime))); }
 

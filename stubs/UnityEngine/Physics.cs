@@ -219,7 +219,6 @@ namespace UnityEngine {
         private CollisionFlags m_flags;
         private Vector3 m_velocity;
 
-        public CollisionFlags collisionFlags { get { return m_flags; } }
         public bool isGrounded { get { return (m_flags & CollisionFlags.Below) != 0; } }
         public Vector3 velocity { get { return m_velocity; } }
 

@@ -41,7 +41,6 @@ namespace UnityEngine {
         /// <summary>True once Apply sent the pixels set since to the picture.</summary>
         public bool applied { get { return m_applied; } }
 
-        public Color GetPixel(int x, int y) { return m_pixels[Mathf.Clamp(y, 0, height - 1) * width + Mathf.Clamp(x, 0, width - 1)]; }
         public void SetPixel(int x, int y, Color c) {
             if (x >= 0 && y >= 0 && x < width && y < height) { m_pixels[y * width + x] = c; m_applied = false; }
         }
@@ -210,7 +209,6 @@ namespace UnityEngine {
         public Material(Material source) { name = source.name; foreach (var kv in source.m_offsets) m_offsets[kv.Key] = kv.Value; }
         public void SetTextureOffset(string name, Vector2 value) { m_offsets[name] = value; }
         public Vector2 GetTextureOffset(string name) { return m_offsets.TryGetValue(name, out Vector2 v) ? v : Vector2.zero; }
-        public Vector2 mainTextureOffset { get { return GetTextureOffset("_MainTex"); } set { SetTextureOffset("_MainTex", value); } }
     }
 
     public class Renderer : Component {

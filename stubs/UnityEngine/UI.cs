@@ -16,8 +16,6 @@ namespace UnityEngine.Events {
         internal object m_owner;
         private readonly List<UnityAction> m_calls = new List<UnityAction>();
         public void AddListener(UnityAction call) { m_calls.Add(call); }
-        public void RemoveListener(UnityAction call) { m_calls.Remove(call); }
-        public void RemoveAllListeners() { m_calls.Clear(); }
         public void Invoke() { foreach (UnityAction c in m_calls.ToList()) c(); }
         internal void CopyListeners(UnityEvent to) { to.m_calls.AddRange(m_calls); }
     }
@@ -25,8 +23,6 @@ namespace UnityEngine.Events {
     public class UnityEvent<T0> {
         private readonly List<UnityAction<T0>> m_calls = new List<UnityAction<T0>>();
         public void AddListener(UnityAction<T0> call) { m_calls.Add(call); }
-        public void RemoveListener(UnityAction<T0> call) { m_calls.Remove(call); }
-        public void RemoveAllListeners() { m_calls.Clear(); }
         public void Invoke(T0 arg0) { foreach (UnityAction<T0> c in m_calls.ToList()) c(arg0); }
     }
 }
@@ -77,14 +73,12 @@ namespace UnityEngine.EventSystems {
 namespace UnityEngine.UI {
     public class Graphic : UIBehaviour {
         public Color color = Color.white;
-        public RectTransform rectTransform { get { return transform as RectTransform; } }
     }
     public class MaskableGraphic : Graphic { }
 
     public class Text : MaskableGraphic {
         public string text = "";
         public Font font;
-        public int fontSize = 14;
     }
 
     public class Image : MaskableGraphic {
@@ -184,13 +178,12 @@ namespace UnityEngine {
 
     public class GUITexture : Behaviour {
         public Texture texture;
-        public Color color = Color.gray;
+        public Color color = new Color(0.5f, 0.5f, 0.5f, 1);
     }
 
     public class GUIStyle {
         public string name = "";
         public Font font;
-        public int fontSize;
     }
 
     public class GUISkin : Object {
