@@ -548,7 +548,7 @@ namespace UnityEngine {
                 if (active) Wake(c);
                 else if (b.m_awoken && b.m_enabled) Call(c, "OnDisable");
             }
-            if (!active) coroutines.RemoveAll(co => co.owner.m_gameObject == go);
+            if (!active) foreach (Coroutine co in coroutines) if (co.owner.m_gameObject == go) co.done = true;
         }
 
         internal static void BuildDeferred(Action build) {
@@ -575,7 +575,7 @@ namespace UnityEngine {
         }
 
         internal static void StopCoroutines(MonoBehaviour owner, Predicate<Coroutine> which) {
-            foreach (Coroutine c in coroutines.Where(c => c.owner == owner && which(c)).ToList()) { c.done = true; coroutines.Remove(c); }
+            foreach (Coroutine c in coroutines.Where(c => c.owner == owner && which(c))) c.done = true;
         }
 
         private static bool Waiting(Coroutine co) {
@@ -600,16 +600,17 @@ namespace UnityEngine {
                 return;
             }
             co.done = true;
-            coroutines.Remove(co);
         }
 
+        /// <summary>Resumes each coroutine whose wait is over; finished and stopped ones leave the list.</summary>
         private static void RunCoroutines() {
             foreach (Coroutine co in coroutines.ToList()) {
-                if (co.done || !coroutines.Contains(co)) continue;
-                if (!Object.IsAlive(co.owner) || !co.owner.gameObject.activeInHierarchy) { co.done = true; coroutines.Remove(co); continue; }
+                if (co.done) continue;
+                if (!Object.IsAlive(co.owner) || !co.owner.gameObject.activeInHierarchy) { co.done = true; continue; }
                 if (co.waitFor is WaitForSeconds && Time.m_timeScale == 0) continue;
                 if (!Waiting(co)) Advance(co);
             }
+            coroutines.RemoveAll(co => co.done);
         }
 
         // ---- Invoke ----
@@ -658,7 +659,7 @@ namespace UnityEngine {
                 Call(c, "OnDestroy");
             }
             c.m_destroyed = true;
-            if (c is MonoBehaviour mb) { coroutines.RemoveAll(co => co.owner == mb); invokes.RemoveAll(i => i.owner == mb); }
+            if (c is MonoBehaviour mb) { foreach (Coroutine co in coroutines) if (co.owner == mb) co.done = true; invokes.RemoveAll(i => i.owner == mb); }
             pendingStart.Remove(c as Behaviour);
         }
 
