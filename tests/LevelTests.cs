@@ -458,6 +458,30 @@ namespace Tests {
             NoErrors();
         }
 
+        // Job 6 in the level: the in-level shop's video gives five lives; the lives handlers spend one,
+        // raise the maximum, and hold the buttons while a purchase is pending.
+        [Fact]
+        public void InLevelShopVideoGivesLivesAndTheLivesHandlersSpendRaiseAndHoldTheButtons() {
+            Enter(2, ("Fuel", 0));
+            Play();
+            Assert.True(Until(() => Shown("Canvas/shibaiUI/fuhuoBtn")));
+            Click("Canvas/shibaiUI/fuhuoBtn");
+            Click("Canvas/shop/shipin");
+            Assert.Equal(5, PlayerPrefs.GetInt("Fuel"));
+            Xianshi lives = Find("Canvas/shop").GetComponent<Xianshi>();
+            lives.Xiaohao();
+            Assert.Equal((4, 1), (PlayerPrefs.GetInt("Fuel"), PlayerPrefs.GetString("FuelReloadTimes").Split(',').Length));
+            lives.Ranliaoshangxian();
+            Host.Step();
+            Assert.Equal((6, "4/6"), (PlayerPrefs.GetInt("MAX_FUEL"), Find("Canvas/shop/ranliao").GetComponent<Text>().text));
+            lives.GoumaiBtn();
+            Assert.False(lives.goumaiBtn.enabled || lives.fanhuiBtn.enabled);
+            lives.Fafangwupin();
+            Assert.True(lives.goumaiBtn.enabled && lives.fanhuiBtn.enabled);
+            Assert.Equal(9, PlayerPrefs.GetInt("Fuel"));
+            NoErrors();
+        }
+
         // Rules of the results buttons in Chinese: the video reward and the share through the plugin.
         [Fact]
         public void VideoButtonPaysCoinsAndCountsDownAndShareAsksThePlugin() {
