@@ -269,7 +269,7 @@ public class Runner : BasePlayer {
                     }
                     xulipar.SetActive(true);
                 }
-                // The charged jump fires only on release while isjump is 2. It then resets the bar
+                // The charged jump fires only on release while isjump is 2. It then resets the height, bar
                 // and isjump to 0 for the next charge.
                 if (Input.GetMouseButtonUp(0) && GameObject.Find("Canvas").GetComponent<JumpLianxi>().isjump == 2) {
                     xulipar.SetActive(false);
