@@ -58,6 +58,30 @@ namespace Example {
             return a;
         }
 
+        /// <summary>A legacy Animation on go holding a clip of each name.</summary>
+        public static Animation Clips(GameObject go, params string[] names) {
+            Animation a = go.AddComponent<Animation>();
+            foreach (string n in names) a.AddClip(new AnimationClip(n, 0.5f), n);
+            return a;
+        }
+
+        /// <summary>The transition overlay: an image whose animator ends "beijing" in hide, "beijing2" in
+        /// the menu and "beijing3" in the scene again (Guodubeijing).</summary>
+        public static GameObject Overlay(Transform canvas, string hide) {
+            GameObject go = Image("beijing", canvas).gameObject;
+            go.AddComponent<Guodubeijing>();
+            OverlayAnimator(go, hide);
+            return go;
+        }
+
+        public static Animator OverlayAnimator(GameObject go, string hide) {
+            Animator a = go.AddComponent<Animator>();
+            a.AddState("beijing", 0.5f, (0.5f, hide));
+            a.AddState("beijing2", 0.5f, (0.5f, "Huicaidan"));
+            a.AddState("beijing3", 0.5f, (0.5f, "Chongxinkaishi"));
+            return a;
+        }
+
         public static BoxCollider Box(GameObject go, Vector3 size, bool trigger = false) {
             BoxCollider b = go.AddComponent<BoxCollider>();
             b.size = size;

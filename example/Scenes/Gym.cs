@@ -88,7 +88,7 @@ namespace Example {
             GameObject jiangli = Kit.Image("jiangli", ui.donghuaUI.transform).gameObject;
             ui.donghuaUI.Add<Jinbidonghua>(d => { d.jinbi = jiangli; d.jinbiweizhi = jiangli.transform; d.jinbitag = jinbi.transform; });
 
-            GameObject beijing = GymParts.Overlay(canvas, "Yincang");
+            GameObject beijing = Kit.Overlay(canvas, "Yincang");
             ui.beijing = beijing;
             ui.beijingse = beijing.GetComponent<Animator>();
         }
@@ -136,7 +136,7 @@ namespace Example {
             // The overlay's animations run on the Canvas, so that "beijing" ends in DuanlianTili.Beijingxiao.
             tili.beijing = Kit.Image("beijing", canvas);
             canvasGo.Add<Guodubeijing>();
-            tili.beijingse = GymParts.OverlayAnimator(canvasGo, "Beijingxiao");
+            tili.beijingse = Kit.OverlayAnimator(canvasGo, "Beijingxiao");
             tili.xin = Kit.Image("xin", canvas).gameObject;
             tili.xintex = Kit.Text("xinshu", tili.xin.transform);
             tili.tilishangxiantex = Kit.Text("tilishangxian", canvas);
@@ -183,36 +183,14 @@ namespace Example {
                 go.Add<CharacterController>();
                 go.Add<AudioSource>();
                 go.Add<Damagable>();
-                Animation model = Clips(Kit.Obj("Runner", go.transform), "run", "jump");
-                Animation fei = Clips(Kit.Obj("chibang", go.transform, null, null, false), "run", "jump");
+                Animation model = Kit.Clips(Kit.Obj("Runner", go.transform), "run", "jump");
+                Animation fei = Kit.Clips(Kit.Obj("chibang", go.transform, null, null, false), "run", "jump");
                 Image circle = Kit.Image("tapCircle", canvas);
                 TapCircle tap = circle.gameObject.Add<TapCircle>();
                 return go.Add<Runner>(r => {
                     r.m_animation = model; r.fei = fei; r.tapCircle = tap; r.gravity = 20;
                     r.runAnimation = model["run"].clip; r.jumpPoseAnimation = model["jump"].clip;
                 });
-            }
-
-            static Animation Clips(GameObject go, params string[] names) {
-                Animation a = go.Add<Animation>();
-                foreach (string n in names) a.AddClip(new AnimationClip(n, 0.5f), n);
-                return a;
-            }
-
-            /// <summary>The transition overlay: "beijing" ends in hide, "beijing2" in the menu, "beijing3" in the scene again.</summary>
-            internal static GameObject Overlay(Transform canvas, string hide) {
-                GameObject go = Kit.Image("beijing", canvas).gameObject;
-                go.Add<Guodubeijing>();
-                OverlayAnimator(go, hide);
-                return go;
-            }
-
-            internal static Animator OverlayAnimator(GameObject go, string hide) {
-                Animator a = go.Add<Animator>();
-                a.AddState("beijing", 0.5f, (0.5f, hide));
-                a.AddState("beijing2", 0.5f, (0.5f, "Huicaidan"));
-                a.AddState("beijing3", 0.5f, (0.5f, "Chongxinkaishi"));
-                return a;
             }
 
             /// <summary>A coin-run stage: coins, a pit with a hazard in it, a spike and the goal.</summary>

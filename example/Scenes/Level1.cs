@@ -172,14 +172,8 @@ namespace Example {
             xianshi.fanhuiBtn = shop.transform.Find("guanbi").GetComponent<Button>();
 
             // the transition overlay, over everything
-            GameObject beijing = Kit.Image("beijing", c).gameObject;
-            Animator overlay = beijing.AddComponent<Animator>();
-            overlay.AddState("beijing", 0.5f, (0.5f, "Yincang"));
-            overlay.AddState("beijing2", 0.5f, (0.5f, "Huicaidan"));
-            overlay.AddState("beijing3", 0.5f, (0.5f, "Chongxinkaishi"));
-            beijing.AddComponent<Guodubeijing>();
-            m.beijing = beijing;
-            m.beijingse = overlay;
+            m.beijing = Kit.Overlay(c, "Yincang");
+            m.beijingse = m.beijing.GetComponent<Animator>();
 
             // ---- the runners ----
             Runner player = LevelRunner("Player", "Player", tap, true);
@@ -247,15 +241,13 @@ namespace Example {
             go.AddComponent<Damagable>();
             Runner r = go.AddComponent<Runner>();
             GameObject stickman = Kit.Obj("stickman", Kit.Obj("GameObject", Kit.Obj("Runner", go.transform).transform).transform);
-            r.m_animation = stickman.AddComponent<Animation>();
-            r.idleAnimation = LevelClip(r.m_animation, "idle");
-            r.walk = LevelClip(r.m_animation, "walk");
-            r.runAnimation = LevelClip(r.m_animation, "run");
-            r.jumpPoseAnimation = LevelClip(r.m_animation, "jump");
-            r.winAnimation = LevelClip(r.m_animation, "win");
-            r.fei = Kit.Obj("chibang", stickman.transform, null, null, false).AddComponent<Animation>();
-            LevelClip(r.fei, "run");
-            LevelClip(r.fei, "jump");
+            r.m_animation = Kit.Clips(stickman, "idle", "walk", "run", "jump", "win");
+            r.idleAnimation = r.m_animation["idle"].clip;
+            r.walk = r.m_animation["walk"].clip;
+            r.runAnimation = r.m_animation["run"].clip;
+            r.jumpPoseAnimation = r.m_animation["jump"].clip;
+            r.winAnimation = r.m_animation["win"].clip;
+            r.fei = Kit.Clips(Kit.Obj("chibang", stickman.transform, null, null, false), "run", "jump");
             r.par = Kit.Obj("par", go.transform).AddComponent<ParticleSystem>();
             GameObject houlou = Kit.Obj("houlou", go.transform);
             houlou.AddComponent<ParticleSystem>();
@@ -271,12 +263,6 @@ namespace Example {
             return r;
         }
 
-        static AnimationClip LevelClip(Animation a, string name) {
-            AnimationClip clip = new AnimationClip(name, 0.5f);
-            a.AddClip(clip, name);
-            return clip;
-        }
-
         static GameObject LevelPiece(string name, Transform parent, float x, float y, Vector3 size, bool trigger, string tag = null) {
             GameObject go = Kit.Obj(name, parent, new Vector3(x, y, 0), tag);
             Kit.Box(go, size, trigger);
@@ -287,9 +273,7 @@ namespace Example {
         static GameObject LevelFigure(string name, Transform parent, float x, string tag = null) {
             GameObject go = Kit.Obj(name, parent, new Vector3(x, 0, 0), tag);
             GameObject stickman = Kit.Obj("stickman", Kit.Obj("GameObject", Kit.Obj("Runner", Kit.Obj("daoju", go.transform).transform).transform).transform);
-            Animation a = stickman.AddComponent<Animation>();
-            LevelClip(a, "idle");
-            LevelClip(a, "jump");
+            Kit.Clips(stickman, "idle", "jump");
             stickman.AddComponent<Renwudaoju>();
             Kit.Obj("chibang", stickman.transform, null, null, false);
             return go;

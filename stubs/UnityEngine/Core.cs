@@ -480,7 +480,6 @@ namespace UnityEngine {
         internal static float fixedAccumulator;
         private static List<Component> deferred;
         private static readonly Dictionary<(Type, string, int), MethodInfo> methodCache = new Dictionary<(Type, string, int), MethodInfo>();
-        private static readonly HashSet<Assembly> scriptAssemblies = new HashSet<Assembly>();
 
         internal class InvokeEntry { internal MonoBehaviour owner; internal string method; internal float at, repeat; }
 
@@ -527,11 +526,10 @@ namespace UnityEngine {
         internal static void SendToObject(GameObject go, string method, object arg) { Send(go, method, arg, true); }
 
         internal static void ComponentAdded(Component c) {
-            if (c is MonoBehaviour && scriptAssemblies.Add(c.GetType().Assembly)) RegisterNative(c.GetType().Assembly);
+            if (c is MonoBehaviour) IOSNative.RegisterFor(c.GetType().Assembly);
             if (deferred != null) { deferred.Add(c); return; }
             if (c.gameObject.activeInHierarchy) Wake(c);
         }
-        private static void RegisterNative(Assembly asm) { IOSNative.RegisterFor(asm); }
 
         private static void Wake(Component c) {
             if (!(c is Behaviour b) || c.m_destroyed) return;
