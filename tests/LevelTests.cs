@@ -501,18 +501,17 @@ namespace Tests {
             NoErrors();
         }
 
-        // Rule of jump level 10: wings, and the jump moves to the mouse with one jump in the air.
+        // Rule of jump level 10: wings, and the jump moves to the mouse (a tap, as the phone simulates
+        // the mouse with touches) with one jump in the air.
         [Fact]
-        public void JumpLevelTenGivesWingsAndAnAirJumpByMouse() {
+        public void JumpLevelTenGivesWingsAndATapJumpsWithAnAirJumpByMouse() {
             Enter(2, ("tiaoyueli", 10));
             Assert.True(Shown("Player/Runner/GameObject/stickman/chibang"));
             Play();
             RunTo(2);
             Tap(200);
-            Host.Run(0.2f);
-            Assert.Equal(1f, P.transform.position.y, 2);
-            Mouse();
-            Host.Run(0.25f);
+            Host.Run(0.1f);
+            Assert.True(P.transform.position.y > 1.5f, "a tap jumps: " + P.transform.position);
             Mouse();
             float top = 0;
             for (int i = 0; i < 60; i++) { Host.Step(); top = Math.Max(top, P.transform.position.y); }

@@ -461,12 +461,19 @@ namespace UnityEngine {
         public static void KeyUp(KeyCode k) { Engine.inputQueue.Add(() => { Input.held.Remove(k); Input.up.Add(k); }); }
         public static void MouseDown(Vector3 pos) { Engine.inputQueue.Add(() => { Input.mousePosition = pos; Input.mouseHeld = Input.mouseDown = true; }); }
         public static void MouseUp() { Engine.inputQueue.Add(() => { Input.mouseHeld = false; Input.mouseUp = true; }); }
-        /// <summary>A touch for the next frame; Began, then Stationary while held, until TouchUp.</summary>
+        /// <summary>A touch for the next frame; Began, then Stationary while held, until TouchUp. As on a phone
+        /// (Input.simulateMouseWithTouches), the first touch is also mouse button 0 and its release lets it go.</summary>
         public static void TouchDown(Vector2 pos) {
-            Engine.inputQueue.Add(() => Input.touches.Add(new Touch { position = pos, phase = TouchPhase.Began }));
+            Engine.inputQueue.Add(() => {
+                if (Input.touches.Count == 0) { Input.mousePosition = pos; Input.mouseHeld = Input.mouseDown = true; }
+                Input.touches.Add(new Touch { position = pos, phase = TouchPhase.Began });
+            });
         }
         public static void TouchUp() {
-            Engine.inputQueue.Add(() => { for (int i = 0; i < Input.touches.Count; i++) Input.touches[i] = new Touch { position = Input.touches[i].position, phase = TouchPhase.Ended }; });
+            Engine.inputQueue.Add(() => {
+                for (int i = 0; i < Input.touches.Count; i++) Input.touches[i] = new Touch { position = Input.touches[i].position, phase = TouchPhase.Ended };
+                Input.mouseHeld = false; Input.mouseUp = true;
+            });
         }
     }
 
