@@ -202,7 +202,8 @@ public class DuanlianTili : MonoBehaviour
 
     /// <summary>
     /// Called once per heart. The count must hit the target exactly (==), then it resets to 0.
-    /// Below 10, MAX_FUEL also rises by one and the target grows, for example from 200 to 300.
+    /// Below 10, MAX_FUEL also rises by one and the target grows, for example from 200 to 300, or
+    /// becomes the flat 100 once MAX_FUEL reaches 10.
     /// </summary>
     public void Xinzengjia()
     {
@@ -220,7 +221,7 @@ public class DuanlianTili : MonoBehaviour
                 PlayerPrefs.SetInt("MAX_FUEL", TestTime.instence.MAX_FUEL);
                 TestTime.instence.IncreseFuel(1);
                 TestTime.instence.Saves();
-                suoxuxin = (PlayerPrefs.GetInt("MAX_FUEL") - 4) * 100;
+                suoxuxin = PlayerPrefs.GetInt("MAX_FUEL") < 10 ? (PlayerPrefs.GetInt("MAX_FUEL") - 4) * 100 : 100;
 
                 xintex.text = xinvaule + "/" + (suoxuxin);
 

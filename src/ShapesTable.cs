@@ -5,7 +5,8 @@ using System.Collections.Generic;
 /// <summary>
 /// The level-select table. shapesManager holds one level button per level, in level order; the
 /// last jialevel of them show only once "jialevle" is 1. Level N is open when it is level 1 or
-/// "Level-N" is 1, and choosing an open level sets "levleguanka" and moves the map to it.
+/// "Level-N" is 1, and choosing an open level sets "levleguanka" and moves the map to it; with
+/// none chosen yet, level 1 is.
 /// </summary>
 public class ShapesTable : MonoBehaviour {
     public static List<TableShape> shapes = new List<TableShape>();
@@ -36,6 +37,10 @@ public class ShapesTable : MonoBehaviour {
             anniu.interactable = !shape.isLocked;
             anniu.onClick.AddListener(() => Xuanguan(shape));
             shapes.Add(shape);
+        }
+        // Nothing chosen yet (a fresh install): level 1, always open, is selected.
+        if (PlayerPrefs.GetInt("levleguanka") == 0) {
+            Xuanguan(shapes[0]);
         }
     }
 

@@ -180,7 +180,7 @@ namespace Tests {
         }
 
         [Theory]
-        [InlineData(7, 298, 7, 3, "299/300")]      // below 10: (MAX_FUEL - 4) x 100 hearts for a rise
+        [InlineData(9, 499, 10, 4, "0/100")]       // reaching 10: the goal becomes 100
         [InlineData(10, 99, 10, 4, "0/100")]       // from 10: every 100 hearts give a life instead
         public void HeartGoalDependsOnMaxLives(int max, int hearts, int maxAfter, int fuelAfter, string shown) {
             Enter("TILI", ("cishu", 3), ("MAX_FUEL", max), ("Fuel", 3), ("leijixin", hearts));

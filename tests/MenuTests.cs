@@ -97,6 +97,8 @@ namespace Tests {
             Assert.Equal("ZH", PlayerPrefs.GetString("YUYAN"));
             Assert.Equal("logo_zh", Find("Canvas/Main/logo").GetComponent<Image>().sprite.name);
             Tap("Canvas/Main/Shezhi");
+            Tap("Canvas/Settings/musicon");
+            Assert.True(AudioSource.history.Last().muted);              // the menu came again: sound is still off
             Assert.True(Shown("Canvas/Settings/yuyan/Zhongwen/xuan"));
             Assert.False(Shown("Canvas/Settings/yuyan/Yingwen/xuan"));
             Tap("Canvas/Settings/Fanhui");
@@ -116,7 +118,7 @@ namespace Tests {
                 string[] s = screens[i % 3];
                 Tap("Canvas/Main/" + s[0]);
                 Assert.Equal(s[2], Find("Canvas/" + s[1]).GetComponent<Animator>().currentState);
-                Assert.False(Shown("Canvas/Main") || Shown("aman"));
+                Assert.False(Shown("Canvas/Main") || Shown("aman") || Shown("Duihua"));
                 Tap("Canvas/" + s[1] + "/Fanhui", 0.8f);
                 Assert.Equal("zhujiemian", Find("Canvas/Main").GetComponent<Animator>().currentState);
                 Assert.True(Shown("aman"));
@@ -152,7 +154,7 @@ namespace Tests {
             Assert.True(Shown("Canvas/Levels/Table/content/Level-30") && !Shown("Canvas/Levels/Table/content/Level-31"));
             Assert.False(Find("Canvas/Levels/Table/content/Level-4").GetComponent<Button>().interactable);
             Tap("Canvas/Levels/Table/content/Level-4");
-            Assert.Equal(0, Pref("levleguanka"));
+            Assert.Equal(1, Pref("levleguanka"));
             Tap("Canvas/Levels/Table/content/Level-3");
             Assert.Equal(3, Pref("levleguanka"));
             Assert.Equal(new Vector3(12, 100, 0), Find("/gege").transform.position);

@@ -19,32 +19,34 @@ namespace Example {
 
         public static void BuildMenu(bool withChecks) {
             // Sound, lives and plugins first: the texts' Awake reads TestTime's fonts.
-            GameObject music = Kit.Obj("music", null, null, "music");
-            AudioSource musicSource = music.Add<AudioSource>(s => { s.clip = new AudioClip("beijing", 120); s.loop = true; });
-            // The game's signature hash is not in the first commit: o2 stays empty.
-            if (withChecks) music.Add<Musicbeijing>(m => { m.music = musicSource; m.o1 = MenuPackage; m.o2 = ""; });
-            GameObject audios = Kit.Obj("audios", null, null, "audios");
-            AudioSource sfx = audios.Add<AudioSource>();
-            audios.Add<Audioyinyue>(a => {
-                a.Audioss = sfx;
-                foreach (var f in typeof(Audioyinyue).GetFields())
-                    if (f.FieldType == typeof(AudioClip)) f.SetValue(a, new AudioClip(f.Name, 0.3f));
-            });
+            // The sound objects that live on (DontDestroyOnLoad) are found again when the menu is entered again.
+            if (GameObject.FindWithTag("music") == null) {
+                GameObject music = Kit.Obj("music", null, null, "music");
+                AudioSource musicSource = music.Add<AudioSource>(s => { s.clip = new AudioClip("beijing", 120); s.loop = true; });
+                // The game's signature hash is not in the first commit: o2 stays empty.
+                if (withChecks) music.Add<Musicbeijing>(m => { m.music = musicSource; m.o1 = MenuPackage; m.o2 = ""; });
+            }
+            if (GameObject.FindWithTag("audios") == null) {
+                GameObject audios = Kit.Obj("audios", null, null, "audios");
+                AudioSource sfx = audios.Add<AudioSource>();
+                audios.Add<Audioyinyue>(a => {
+                    a.Audioss = sfx;
+                    foreach (var f in typeof(Audioyinyue).GetFields())
+                        if (f.FieldType == typeof(AudioClip)) f.SetValue(a, new AudioClip(f.Name, 0.3f));
+                });
+            }
             Kit.Obj("TestTime").Add<TestTime>(t => { t.zhfont = new Font("zh"); t.enfont = new Font("en"); t.enfont2 = new Font("en2"); });
             if (withChecks) Kit.Obj("Tongji").Add<Tongji>(t => { t.o1 = MenuPackage; t.o2 = ""; });
             Kit.Obj("Wangluoshijian").Add<Wangluoshijian>(w => w.timeURL = TimeUrl);
             IOSIAP iap = Kit.Obj("IOSIAP").Add<IOSIAP>();
             Kit.Obj("Main Camera", Kit.Obj("Camera", null, new Vector3(0, 1, -10)).transform, Vector3.zero, "MainCamera").Add<Camera>();
 
-            // The brother on the main screen, the little brother, and their chat bubbles.
+            // The brother on the main screen and the little brother.
             GameObject aman = Kit.Obj("aman", null, new Vector3(-3, 0, 0));
             Animation didiAnim = Kit.Obj("xiaodi", aman.transform, new Vector3(2, 0, 0)).Add<Animation>();
             AnimationClip idle = new AnimationClip("idle", 1), didi = new AnimationClip("didi", 1);
             didiAnim.AddClip(idle, "idle");
             didiAnim.AddClip(didi, "didi");
-            DuihuaDaima chat = Kit.Obj("Duihua", null, new Vector3(-3, 3, 0)).Add<DuihuaDaima>(d => { d.playerdidi = didiAnim; d.idle = idle; d.didi = didi; });
-            chat.duihua1 = MenuBubble(chat.transform, "qipao1", "duihuachu", "duihua", out chat.neirong1, out chat.neirongen1);
-            chat.duihua2 = MenuBubble(chat.transform, "qipao2", "duihua2chu", "duihua2", out chat.neirong2, out chat.neirongen2);
 
             // The level map: a marker per level for the brother, one per level from 31 for the little
             // brother, the two figures and the map's camera.
@@ -74,11 +76,15 @@ namespace Example {
             z.amanpos = Kit.Obj("amanpos", null, aman.transform.position).transform;
             z.amanout = Kit.Obj("amanout", null, new Vector3(-15, 0, 0)).transform;
             z.playerui1 = gege; z.playerui2 = didiFigure; z.uilevel = map; z.canmasd = mapCam;
-            z.duihuadaima = chat;
 
             // Main screen.
             GameObject main = MenuScreen("Main", canvas, true, "zhujiemian", "zhujiemianOUT");
             Transform m = main.transform;
+            // Their chat bubbles, shown only with the main screen.
+            DuihuaDaima chat = Kit.Obj("Duihua", m, new Vector3(-3, 3, 0)).Add<DuihuaDaima>(d => { d.playerdidi = didiAnim; d.idle = idle; d.didi = didi; });
+            chat.duihua1 = MenuBubble(chat.transform, "qipao1", "duihuachu", "duihua", out chat.neirong1, out chat.neirongen1);
+            chat.duihua2 = MenuBubble(chat.transform, "qipao2", "duihua2chu", "duihua2", out chat.neirong2, out chat.neirongen2);
+            z.duihuadaima = chat;
             z.jinbitex = Kit.Text("jinbi", m);
             z.jinbitex.gameObject.Add<Zitizhuanh>();
             z.tiaozhancishu = Kit.Text("tiaozhan", m);
