@@ -46,6 +46,14 @@ namespace Tests {
             Host.Step();
         }
 
+        /// <summary>Taps and returns the seconds until the runner is back on the ground.</summary>
+        static float Jump() {
+            Tap(200);
+            float start = Time.time;
+            Assert.True(Until(() => P.transform.position.y < 1.01f, 3), "the runner did not land");
+            return Time.time - start;
+        }
+
         static void Mouse() {
             Host.MouseDown(new Vector3(640, 200, 0));
             Host.Step();
@@ -146,8 +154,8 @@ namespace Tests {
             Assert.False(Shown("Player/Runner"));
             Assert.Equal("1", M.gameJindu.text);
             Assert.Equal("loseen", M.gaizhang.sprite.name);
-            Assert.Equal("46%", M.jindushu.text);
-            Assert.Equal(46, PlayerPrefs.GetInt("wancheng2"));
+            Assert.Equal("42%", M.jindushu.text);
+            Assert.Equal(42, PlayerPrefs.GetInt("wancheng2"));
             Assert.Equal(Language.Get("GAMELEVEL") + "2", M.shuomings.text);
             Assert.True(Shown("Canvas/shibaiUI/RestartBtn") && Shown("Canvas/shibaiUI/fanhuiBtns"));
             Assert.False(Shown("Canvas/shibaiUI/RestartBtn2"));
@@ -163,6 +171,7 @@ namespace Tests {
             Play();
             RunTo(15);
             Assert.Equal(14f, PlayerPrefs.GetFloat("xzzuobiao"));
+            float airTime = Jump();
             Assert.True(Until(() => Shown("Canvas/shibaiUI/fuhuoBtn")));
             int lives = PlayerPrefs.GetInt("Fuel");
             Click("Canvas/shibaiUI/fuhuoBtn");
@@ -177,6 +186,9 @@ namespace Tests {
             Host.Run(0.5f);
             Assert.Equal(Runner.State.RUN, P.m_state);
             Assert.True(P.transform.position.x > 16);
+            RunTo(19.5f);
+            Assert.Equal(airTime, Jump(), 2);                     // the jump of a first run, over the spike
+            Assert.True(P.enabled && P.transform.position.x > 23);
             NoErrors();
         }
 

@@ -6,7 +6,7 @@
 //
 // The course: x runs from the start (0) to the goal (50); the ground's top is y 0 and a runner
 // standing on it is at y 1 (the middle of its controller). Every level has coins at x 6-9, a
-// checkpoint at 14 and the goal at 50; the plain levels (1, 2, 10, 12-29) a spike at 24; and the
+// checkpoint at 14 and the goal at 50; the plain levels (1, 2, 10, 12-29) a spike at 22; and the
 // level pieces are in their own levels:
 //   1  the tutorial hint at 20, with the jump button      3  gravity flip under a ceiling, and back
 //   4  wings, then a spring                                5  teleport, leaf
@@ -257,7 +257,8 @@ namespace Example {
             // Under one frame: the tutorial jump button's second, delayed jump (Menuzhengchang.KaishigameJump,
             // Invoke of 0.001 s) must find the cooldown of its first one over.
             r.jumpCooldownTime = 0.01f;
-            r.gravity = 20;
+            // The level runner's gravity, the value NewDaici sets back on a death.
+            r.gravity = 50;
             r.jumpHeight = 2;
             r.moveSpeed = 10;
             return r;
@@ -299,7 +300,7 @@ namespace Example {
             Kit.Obj("yidongweizhi", fuhuodian.transform, new Vector3(0, 3, 0));
             Kit.Obj("silenzhun", fuhuodian.transform, new Vector3(0, 8, 0));
             fuhuodian.AddComponent<Fuhuodian>();
-            if (spike) LevelPiece("ci", t, 24, 0.5f, Vector3.one, false, "ci").AddComponent<NewDaici>();
+            if (spike) LevelPiece("ci", t, 22, 0.5f, Vector3.one, false, "ci").AddComponent<NewDaici>();
 
             GameObject goal = LevelPiece("win", t, 50, 1, new Vector3(1, 20, 6), true, "win");
             if (n == 30) goal.Add<Sanshiguan>(g => g.effectOnCollect = yanhua);
