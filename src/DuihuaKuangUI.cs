@@ -50,7 +50,9 @@ public class DuihuaKuangUI : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		EventTrigger trigger = gameObject.GetComponent<EventTrigger>();
-		if (trigger == null) trigger = gameObject.AddComponent<EventTrigger>();
+		if (trigger == null) {
+			trigger = gameObject.AddComponent<EventTrigger>();
+		}
 		EventTrigger.Entry entry = new EventTrigger.Entry();
 		entry.eventID = EventTriggerType.PointerClick;
 		entry.callback.AddListener(d => ShowAllText(d as PointerEventData));

@@ -12,7 +12,10 @@ public class Jinbiami : MonoBehaviour
     // A runner touching the coin starts its flight, once.
     void OnTriggerEnter(Collider col)
     {
-        if (feiqi || !col.GetComponent<Runner>()) return;
+        if (feiqi || !col.GetComponent<Runner>())
+        {
+            return;
+        }
         feiqi = true;
         // A saved "audiokaiguan" value of 1 mutes this coin's sound.
         if (PlayerPrefs.GetInt("audiokaiguan") == 1)
@@ -23,7 +26,7 @@ public class Jinbiami : MonoBehaviour
         {
             GetComponent<AudioSource>().mute = false;
         }
-        // A UI object at "Canvas/jinbi" must exist, or Start throws.
+        // A UI object at "Canvas/jinbi" must exist, or this throws.
         targ = GameObject.Find("Canvas/jinbi").transform;
 
         StartCoroutine("kaishidsa");

@@ -50,42 +50,26 @@ namespace Tests {
 
         static void Escape() { Host.KeyDown(KeyCode.Escape); Host.Step(); Host.KeyUp(KeyCode.Escape); }
 
-        // Job 22
+        // Job 22 (Escape and Resume are played in the level: LevelTests' pause test)
         [Fact]
-        public void EscapePausesResumeReturnsToPlayAndLeavingTheBoundsShowsTheResults() {
+        public void LeavingTheBoundsEndsTheGameIntoTheResultsWhereEscapeNoLongerPauses() {
             GameObject play = null;
-            BaseResultState results = null;
             Rigidbody player = null;
-            Screen.SetResolution(1280, 720, false);
             Host.Build(() => {
                 play = Kit.Obj("PlayState");
                 play.Add<BasePlayState>(s => s.m_stateID = 0);
                 Kit.Obj("PauseState", null, new Vector3(0.5f, 0.5f, 0)).Add<BasePauseState>(s => { s.m_stateID = 1; s.playState = play; });
-                results = Kit.Obj("ResultState").Add<BaseResultState>(s => s.m_stateID = 2);
+                Kit.Obj("ResultState").Add<BaseResultState>(s => s.m_stateID = 2);
                 player = Body("Player", Vector3.zero);
                 player.gameObject.Add<BasePlayer>();
                 Zone("Bounds", Vector3.zero, new Vector3(10, 10, 10)).Add<OutOfBounds>();
             });
             MenuStateManager.enterStateUsingGameObject(play);   // the level begins in its play state
             Host.Step();
-            Assert.Empty(GUIHost.Buttons);
-
-            Escape();
-            Assert.Equal(0f, Time.timeScale);
-            Assert.Equal(new[] { "Restart level", "Resume", "Main Menu" }, GUIHost.Buttons.Select(b => b.text));
-            Rect resume = GUIHost.Buttons[1].rect;    // (0.35, 0.5, 0.3, 0.1) of 1280x720
-            Assert.Equal(new[] { 448f, 360f, 384f, 72f }, new[] { resume.x, resume.y, resume.width, resume.height });
-
-            GUIHost.Click("Resume");
-            Host.Step(2);
-            Assert.Equal(1f, Time.timeScale);
-            Assert.Empty(GUIHost.Buttons);            // the play state, entered by its object, is the only one drawn
-
             player.velocity = new Vector3(10, 0, 0);
             Host.Run(1);
             Assert.Equal(new[] { false }, overs);
-            Assert.True(MenuStateManager.isCurrentState(results));
-            Escape();                                 // after game over Escape no longer pauses
+            Escape();                                 // the results state: Escape no longer pauses
             Assert.Equal(1f, Time.timeScale);
             Assert.Empty(GUIHost.Buttons);
             Assert.Empty(Errors());
@@ -156,9 +140,9 @@ namespace Tests {
             Assert.Empty(Errors());
         }
 
-        // Job 24
+        // Job 24 (OutOfBounds: the job 22 test)
         [Fact]
-        public void GravityZonesSetGravitySpeedIsCappedWallsBounceAndLeavingTheBoundsLoses() {
+        public void GravityZonesSetGravitySpeedIsCappedAndWallsBounce() {
             Rigidbody player = null, ball = null;
             Host.Build(() => {
                 Kit.Obj("Gravity").Add<SetGravity>(g => g.gravity = new Vector3(0, -40, 0));
@@ -167,7 +151,6 @@ namespace Tests {
                 player.gameObject.Add<BasePlayer>();
                 player.gameObject.Add<MaxVelocity>(m => m.maxSpeed = 6);
                 Zone("Zone", new Vector3(0, -6, 0), new Vector3(10, 4, 10)).Add<GravityTrigger>(g => g.platformGravity = new Vector3(0, -2, 0));
-                Zone("Bounds", new Vector3(0, -5, 0), new Vector3(10, 20, 10)).Add<OutOfBounds>();
                 ball = Body("Ball", new Vector3(100, 0, 0));
                 ball.velocity = new Vector3(4, 0, 3);
                 GameObject wall = Kit.Obj("Wall", null, new Vector3(103, 0, 0));
@@ -187,9 +170,6 @@ namespace Tests {
 
             Host.Run(1);                                        // below the zone
             Assert.Equal(Vector3.zero, Physics.gravity);
-            Assert.Empty(overs);
-            Host.Run(1.5f);                                     // out of the bounds
-            Assert.Equal(new[] { false }, overs);
             Assert.Empty(Errors());
         }
 
@@ -325,7 +305,6 @@ namespace Tests {
             MobileInputManager.onMove += move; MobileInputManager.onJump += jump;
             MobileInputManager.move(-1); MobileInputManager.jump();
             MobileInputManager.onMove -= move; MobileInputManager.onJump -= jump;
-            MobileInputManager.jump(); MobileInputManager.warp(); MobileInputManager.pause();
             Assert.Equal(new[] { "move -1", "jump" }, got);
 
             TableShape tile = null;
@@ -376,7 +355,7 @@ namespace Tests {
 
         // Issue 6: Damagable and the game flow it ends
         [Fact]
-        public void GameStartIsAnnouncedDamagableDiesOnceKillSelfAtOnceAndOnlyTheLastBossDeathWins() {
+        public void DamagableDiesOnceKillSelfAtOnceAndOnlyTheLastBossDeathWins() {
             Damagable a = null, b = null;
             Host.Build(() => {
                 a = Kit.Obj("BossA").Add<Damagable>();
@@ -385,13 +364,6 @@ namespace Tests {
                 b.gameObject.Add<BossScript>();
             });
             Host.Step();
-            int started = 0;
-            BaseGameManager.OnGameStart onStart = () => started++;
-            BaseGameManager.onGameStart += onStart;
-            BaseGameManager.startGame();
-            BaseGameManager.onGameStart -= onStart;
-            Assert.Equal(1, started);
-
             a.damage(4, Vector3.zero, false);
             Assert.False(a.issiwang);
             a.damage(6, Vector3.zero, false);

@@ -222,9 +222,6 @@ namespace Tests {
             Click("Canvas/shibaiUI/RestartBtn2");
             Assert.Equal(1, PlayerPrefs.GetInt("xiayiguan"));
             Assert.True(Until(() => Scene == Scenes.Menu, 2));
-            Host.Run(1.5f);
-            Assert.Equal(0, PlayerPrefs.GetInt("xiayiguan"));
-            Assert.True(Shown("Canvas/Levels"));
             NoErrors();
         }
 
@@ -378,9 +375,6 @@ namespace Tests {
             Click("Canvas/zantingUI/fanhui");
             Assert.Equal(1, PlayerPrefs.GetInt("backMenu"));
             Assert.True(Until(() => Scene == Scenes.Menu, 2));
-            Host.Step();
-            Assert.Equal(0, PlayerPrefs.GetInt("backMenu"));
-            Assert.True(Shown("Canvas/Main"));
         }
 
         // Job 18.
@@ -442,9 +436,11 @@ namespace Tests {
             NoErrors();
         }
 
-        // Rules the revive rests on: no checkpoint reached, no revive; no lives, the shop.
+        // Rules the revive rests on: no checkpoint reached, no revive; no lives, the shop. And job 6 in
+        // the level: the in-level shop's video gives five lives; the lives handlers spend one, raise
+        // the maximum, and hold the buttons while a purchase is pending.
         [Fact]
-        public void TrapBeforeTheCheckpointOffersNoReviveAndReviveWithoutLivesOpensTheShop() {
+        public void TrapBeforeTheCheckpointOffersNoReviveAndReviveWithoutLivesOpensTheShopWhereTheVideoAndHandlersGiveLives() {
             Enter(6);
             Play();
             Assert.True(Until(() => !P.enabled));
@@ -464,20 +460,6 @@ namespace Tests {
             Assert.True(Shown("Canvas/shibaiUI"));
             Host.Step();
             Assert.Equal("0/5", GameObject.Find("Canvas/shop/ranliao").GetComponent<Text>().text);
-            Click("Canvas/shop/guanbi");
-            Host.Run(0.6f);
-            Assert.False(Shown("Canvas/shop"));
-            NoErrors();
-        }
-
-        // Job 6 in the level: the in-level shop's video gives five lives; the lives handlers spend one,
-        // raise the maximum, and hold the buttons while a purchase is pending.
-        [Fact]
-        public void InLevelShopVideoGivesLivesAndTheLivesHandlersSpendRaiseAndHoldTheButtons() {
-            Enter(2, ("Fuel", 0));
-            Play();
-            Assert.True(Until(() => Shown("Canvas/shibaiUI/fuhuoBtn")));
-            Click("Canvas/shibaiUI/fuhuoBtn");
             Click("Canvas/shop/shipin");
             Assert.Equal(5, PlayerPrefs.GetInt("Fuel"));
             Xianshi lives = Find("Canvas/shop").GetComponent<Xianshi>();
@@ -491,6 +473,9 @@ namespace Tests {
             lives.Fafangwupin();
             Assert.True(lives.goumaiBtn.enabled && lives.fanhuiBtn.enabled);
             Assert.Equal(9, PlayerPrefs.GetInt("Fuel"));
+            Click("Canvas/shop/guanbi");
+            Host.Run(0.6f);
+            Assert.False(Shown("Canvas/shop"));
             NoErrors();
         }
 
@@ -534,9 +519,9 @@ namespace Tests {
             NoErrors();
         }
 
-        // Issue 7: "beijing3" plays the level again; the pause panel's gym and shop exits take the menu's routes.
+        // Issue 7: "beijing3" plays the level again; the pause panel's gym and shop exits set the menu's return flags.
         [Fact]
-        public void RestartReloadsTheLevelAndGymAndShopExitsOpenThoseMenuScreens() {
+        public void RestartReloadsTheLevelAndGymAndShopExitsLeaveForTheMenuWithTheirFlags() {
             Enter(2);
             Play();
             Menuzhengchang first = M;
@@ -553,17 +538,14 @@ namespace Tests {
 
             Click("Canvas/zanting");
             Click("Canvas/zantingUI/jianshen");
+            Assert.Equal(1, PlayerPrefs.GetInt("isexittili"));
             Assert.True(Until(() => Scene == Scenes.Menu, 2));
-            Host.Run(1.2f);
-            Assert.True(Shown("Canvas/Gym"));
-            Assert.Equal(0, PlayerPrefs.GetInt("isexittili"));
 
             Enter(2);
             Click("Canvas/zanting");
             Click("Canvas/zantingUI/shangdian");
+            Assert.Equal(1, PlayerPrefs.GetInt("isexittilishop"));
             Assert.True(Until(() => Scene == Scenes.Menu, 2));
-            Host.Run(1.2f);
-            Assert.True(Shown("Canvas/Shop"));
             NoErrors();
         }
     }

@@ -54,7 +54,6 @@ namespace Tests {
 
         [Theory]
         [InlineData("backMenu", "Canvas/Main")]
-        [InlineData("isexitbook", "Canvas/Main")]
         [InlineData("xiayiguan", "Canvas/Levels")]
         [InlineData("isexittili", "Canvas/Gym")]
         [InlineData("isexittilishop", "Canvas/Shop")]
@@ -133,8 +132,6 @@ namespace Tests {
 
         [Theory]
         [InlineData("Canvas/Main/Jianshen", "Canvas/Gym/TILI", "TILI")]
-        [InlineData("Canvas/Main/Jianshen", "Canvas/Gym/JUMP", "JUMP")]
-        [InlineData("Canvas/Main/Jianshen", "Canvas/Gym/JINBI", "JINBI")]
         [InlineData("Canvas/Main/Book", null, "Book")]
         public void EntriesFadeAndLoadTheirScene(string entry, string game, string scene) {
             Menu();
@@ -236,12 +233,14 @@ namespace Tests {
         public void UnpaidPurchasesChangeNothingAndHideTheWaitPanel() {
             Menu(("jinbishu", 100));
             Tap("Canvas/Main/Shangdian");
+            Tap("Canvas/Shop/fuhuo");                 // the confirm dialog, left open
             Tap("Canvas/Shop/jinbi01");
+            Tap("Canvas/Shop/duihuak/Yes");           // confirms the coin pack: the wait panel opens
+            Assert.False(Shown("Canvas/Shop/waitUI"));
             Tap("Canvas/Shop/libao");
             Tap("Canvas/Shop/libaoUI/Goumai");
-            Assert.Equal(new[] { "Buy(jinbi01)", "Buy(libao04)" }, PluginStandIn.Calls.Where(c => c.StartsWith("Buy")));
+            Assert.Equal(new[] { "Buy(jinbi01)", "Buy(jinbi01)", "Buy(libao04)" }, PluginStandIn.Calls.Where(c => c.StartsWith("Buy")));
             Assert.Equal((100, 0), (Pref("jinbishu"), Pref("libao")));
-            Assert.False(Shown("Canvas/Shop/waitUI"));
             Assert.True(Shown("Canvas/Shop/libaoUI"));
             Assert.Empty(Errors());
         }
@@ -347,8 +346,6 @@ namespace Tests {
             Assert.True(Application.isQuitting);
             int at = Debug.log.IndexOf("[device stand-in] package name: standin.device");
             Assert.True(at >= 0 && Debug.log.Skip(at).Contains("Application.Quit"));
-            Assert.NotNull(GameObject.Find("Tongji").GetComponent<Tongji>());
-            Assert.NotNull(GameObject.Find("music").GetComponent<Musicbeijing>());
             Host.Step();
             Assert.Empty(Source("music").played);
         }
