@@ -7,7 +7,6 @@ using System.Globalization;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
-using System.Threading;
 using System.Threading.Tasks;
 
 namespace StandIn
@@ -18,7 +17,6 @@ namespace StandIn
         static TcpListener s_listener;
         static string s_url;
         static Func<DateTime> s_clock = () => DateTime.Now;
-        static int s_requests;
 
         /// <summary>Starts the server on the machine's clock (if not running) and returns its URL.</summary>
         public static string Start()
@@ -52,9 +50,6 @@ namespace StandIn
                 s_url = null;
             }
         }
-
-        /// <summary>How many requests have been answered since the process started.</summary>
-        public static int Requests { get { return Volatile.Read(ref s_requests); } }
 
         static async Task AcceptLoop(TcpListener listener)
         {
@@ -90,7 +85,6 @@ namespace StandIn
                         body.Length + "\r\nConnection: close\r\n\r\n");
                     await stream.WriteAsync(header, 0, header.Length);
                     await stream.WriteAsync(body, 0, body.Length);
-                    Interlocked.Increment(ref s_requests);
                 }
                 catch (Exception) { } // the client went away
             }

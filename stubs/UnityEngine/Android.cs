@@ -200,7 +200,7 @@ namespace StandIn
         {
             if (packageName != Activity.PackageName)
                 throw new AndroidJavaException("android.content.pm.PackageManager$NameNotFoundException: " + packageName);
-            var info = new PackageInfo { packageName = packageName };
+            var info = new PackageInfo();
             if ((flags & GET_SIGNATURES) != 0) info.signatures = new[] { Signature.Own };
             return info;
         }
@@ -208,7 +208,6 @@ namespace StandIn
 
     internal class PackageInfo
     {
-        public string packageName;
         public Signature[] signatures;
     }
 

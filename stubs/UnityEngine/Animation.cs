@@ -8,13 +8,12 @@ using System.Collections.Generic;
 using System.Linq;
 
 namespace UnityEngine {
-    public enum WrapMode { Default = 0, Once = 1, Clamp = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
+    public enum WrapMode { Default = 0, Loop = 2, PingPong = 4, ClampForever = 8 }
 
     public class AnimationClip : Object {
         /// <summary>Seconds; set by the scene that makes the clip.</summary>
         public float length = 1f;
         public WrapMode wrapMode = WrapMode.Default;
-        public AnimationClip() { }
         public AnimationClip(string name, float length) { this.name = name; this.length = length; }
     }
 
@@ -78,7 +77,6 @@ namespace UnityEngine {
         }
         /// <summary>Fades to the named clip; with nothing drawn, the switch is at once.</summary>
         public void CrossFade(string animation) { Play(animation); }
-        public void CrossFade(string animation, float fadeLength) { Play(animation); }
 
         public void Stop() { foreach (AnimationState s in States) { s.enabled = false; s.time = 0; } }
 
@@ -94,7 +92,7 @@ namespace UnityEngine {
         }
     }
 
-    public enum AnimatorUpdateMode { Normal = 0, AnimatePhysics = 1, UnscaledTime = 2 }
+    public enum AnimatorUpdateMode { Normal = 0, UnscaledTime = 2 }
 
     /// <summary>A state of an Animator, as the scene defines it: its length, whether it loops, its events.</summary>
     public class AnimatorState {
@@ -130,10 +128,8 @@ namespace UnityEngine {
 
         /// <summary>The name of the state playing, or null.</summary>
         public string currentState { get { return m_current?.name; } }
-        /// <summary>Seconds into the state playing.</summary>
 
         public void Play(string stateName) { Play(stateName, -1, float.NegativeInfinity); }
-        public void Play(string stateName, int layer) { Play(stateName, layer, float.NegativeInfinity); }
         /// <summary>Plays the state from normalizedTime; without one, a state already playing goes on and another starts at 0.</summary>
         public void Play(string stateName, int layer, float normalizedTime) {
             AnimatorState st = m_states.FirstOrDefault(s => s.name == stateName);
@@ -216,7 +212,7 @@ namespace UnityEngine {
                         case Animator a: a.Step(dt, unscaledDt); break;
                         case Animation an: if (active && an.enabled) an.Step(dt); break;
                         case AudioSource s: s.Step(unscaledDt); break;
-                        case ParticleSystem p: p.Step(active, dt); break;
+                        case ParticleSystem p: p.Step(active); break;
                     }
                 }
             }

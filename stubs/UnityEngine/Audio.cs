@@ -7,7 +7,6 @@ namespace UnityEngine {
     public class AudioClip : Object {
         /// <summary>Seconds; set by the scene that makes the clip.</summary>
         public float length;
-        public AudioClip() { }
         public AudioClip(string name, float length) { this.name = name; this.length = length; }
     }
 

@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine's core: objects, game objects, components, transforms, scripts and
 // their messages, coroutines, Invoke, time, input, saved preferences, resources, scenes and the
-// frame loop. Only the members the game's scripts call; the host (the example program or a test)
-// drives it through the Host class.
+// frame loop. Only the members that the game's scripts, the host (the example program or a test)
+// and the stand-in itself call; the host drives it through the Host class.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -29,7 +29,6 @@ namespace UnityEngine {
         public static bool operator !=(Object a, Object b) { return !(a == b); }
         public override bool Equals(object o) { return o is Object u ? this == u : o == null && !IsAlive(this); }
         public override int GetHashCode() { return base.GetHashCode(); }
-        public override string ToString() { return name + " (" + GetType().Name + ")"; }
 
         public static void Destroy(Object obj) { Destroy(obj, 0); }
         public static void Destroy(Object obj, float t) {
@@ -65,7 +64,6 @@ namespace UnityEngine {
         internal string m_tag = "Untagged";
         public int layer;
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name, params Type[] components) {
             this.name = name;
             bool rect = components.Contains(typeof(RectTransform));
@@ -113,13 +111,7 @@ namespace UnityEngine {
             return null;
         }
         public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
-        public T GetComponentInChildren<T>() {
-            foreach (GameObject go in transform.SelfAndDescendants())
-                if (go.activeInHierarchy) { Component c = go.GetComponent(typeof(T)); if (c != null) return (T)(object)c; }
-            return default(T);
-        }
 
-        public void SendMessage(string methodName) { SendMessage(methodName, null); }
         public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
         public void SendMessage(string methodName, object value, SendMessageOptions options) {
             if (!Engine.Send(this, methodName, value, true) && options == SendMessageOptions.RequireReceiver)
@@ -154,17 +146,13 @@ namespace UnityEngine {
         public GameObject gameObject { get { return m_gameObject; } internal set { m_gameObject = value; } }
         public Transform transform { get { return m_gameObject.transform; } }
         public string tag { get { return m_gameObject.tag; } set { m_gameObject.tag = value; } }
-        public bool CompareTag(string t) { return m_gameObject.CompareTag(t); }
-        public Component GetComponent(Type type) { return m_gameObject.GetComponent(type); }
         public T GetComponent<T>() { return m_gameObject.GetComponent<T>(); }
-        public T GetComponentInChildren<T>() { return m_gameObject.GetComponentInChildren<T>(); }
-        public void SendMessage(string methodName, object value) { m_gameObject.SendMessage(methodName, value); }
         public void SendMessage(string methodName, object value, SendMessageOptions options) { m_gameObject.SendMessage(methodName, value, options); }
     }
 
     public class Behaviour : Component {
         internal bool m_enabled = true;
-        internal bool m_awoken, m_started, m_onEnableDone;
+        internal bool m_awoken, m_started;
         public bool enabled {
             get { return m_enabled; }
             set {
@@ -191,8 +179,6 @@ namespace UnityEngine {
             return Engine.StartCoroutine(this, e, methodName);
         }
         public void StopCoroutine(string methodName) { Engine.StopCoroutines(this, c => c.methodName == methodName); }
-        public void StopCoroutine(IEnumerator routine) { Engine.StopCoroutines(this, c => c.root == routine); }
-        public void StopCoroutine(Coroutine routine) { Engine.StopCoroutines(this, c => c == routine); }
 
         public void Invoke(string methodName, float time) { Engine.AddInvoke(this, methodName, time, -1); }
         public void InvokeRepeating(string methodName, float time, float repeatRate) { Engine.AddInvoke(this, methodName, time, repeatRate); }
@@ -204,7 +190,6 @@ namespace UnityEngine {
     public sealed class Coroutine : YieldInstruction {
         internal MonoBehaviour owner;
         internal string methodName;
-        internal IEnumerator root;
         internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
         internal object waitFor;
         internal float waitUntil;
@@ -265,8 +250,6 @@ namespace UnityEngine {
             get { return m_parent == null ? m_localScale : Vector3.Scale(m_parent.lossyScale, m_localScale); }
         }
         public Vector3 forward { get { return rotation * Vector3.forward; } }
-        public Vector3 right { get { return rotation * Vector3.right; } }
-        public Vector3 up { get { return rotation * Vector3.up; } }
 
         public Vector3 TransformPoint(Vector3 p) { return position + rotation * Vector3.Scale(lossyScale, p); }
         public Vector3 InverseTransformPoint(Vector3 p) {
@@ -277,7 +260,6 @@ namespace UnityEngine {
 
         public void Rotate(Vector3 euler) { m_localRotation = m_localRotation * Quaternion.Euler(euler); }
         public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
-        public void Rotate(Vector3 axis, float angle) { m_localRotation = m_localRotation * Quaternion.AngleAxis(angle, axis); }
 
         public Transform Find(string path) {
             Transform t = this;
@@ -296,10 +278,7 @@ namespace UnityEngine {
         }
     }
 
-    public class RectTransform : Transform {
-        public Vector2 sizeDelta = new Vector2(100, 100);
-        public Rect rect { get { return new Rect(-sizeDelta.x / 2, -sizeDelta.y / 2, sizeDelta.x, sizeDelta.y); } }
-    }
+    public class RectTransform : Transform { }
 
     public sealed class DisallowMultipleComponent : Attribute { }
 
@@ -316,28 +295,26 @@ namespace UnityEngine {
     }
 
     public static class Time {
-        internal static float m_deltaTime, m_unscaledDeltaTime, m_time, m_timeScale = 1;
+        internal static float m_deltaTime, m_time, m_timeScale = 1;
         internal static bool m_inFixed;
         public static float deltaTime { get { return m_inFixed ? fixedDeltaTime * m_timeScale : m_deltaTime; } }
-        public static float unscaledDeltaTime { get { return m_unscaledDeltaTime; } }
         public static float fixedDeltaTime { get; set; } = 0.02f;
         public static float time { get { return m_time; } }
         public static float timeScale { get { return m_timeScale; } set { m_timeScale = Math.Max(0, value); } }
     }
 
-    public enum KeyCode { None, Escape, Space, X, Return }
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+    public enum KeyCode { None, Escape, X }
+    public enum TouchPhase { Began, Stationary, Ended }
     public struct Touch {
         public Vector2 position { get; set; }
         public TouchPhase phase { get; set; }
     }
 
     public static class Input {
-        internal static readonly HashSet<KeyCode> held = new HashSet<KeyCode>(), down = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
+        internal static readonly HashSet<KeyCode> down = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
         internal static bool mouseHeld, mouseDown, mouseUp;
         internal static List<Touch> touches = new List<Touch>();
         public static Vector3 mousePosition { get; internal set; }
-        public static bool GetKey(KeyCode k) { return held.Contains(k); }
         public static bool GetKeyDown(KeyCode k) { return down.Contains(k); }
         public static bool GetKeyUp(KeyCode k) { return up.Contains(k); }
         public static bool GetMouseButton(int b) { return b == 0 && mouseHeld; }
@@ -369,9 +346,8 @@ namespace UnityEngine {
     }
 
     public static class Resources {
-        public static string folder = Path.Combine(AppContext.BaseDirectory, "Resources");
         public static Object Load(string path) {
-            string dir = Path.Combine(folder, Path.GetDirectoryName(path) ?? "");
+            string dir = Path.Combine(AppContext.BaseDirectory, "Resources", Path.GetDirectoryName(path) ?? "");
             if (!Directory.Exists(dir)) return null;
             string file = Directory.GetFiles(dir, Path.GetFileName(path) + ".*").FirstOrDefault();
             return file == null ? null : new TextAsset { name = Path.GetFileName(path), text = File.ReadAllText(file) };
@@ -440,7 +416,7 @@ namespace UnityEngine {
             Application.isQuitting = false;
             PlayerPrefs.Unload();
             Time.m_time = 0; Time.m_timeScale = 1; Engine.fixedAccumulator = 0;
-            Input.held.Clear(); Input.down.Clear(); Input.up.Clear(); Input.touches.Clear();
+            Input.down.Clear(); Input.up.Clear(); Input.touches.Clear();
             Input.mouseHeld = Input.mouseDown = Input.mouseUp = false;
             Engine.ResetHooks();
         }
@@ -457,8 +433,8 @@ namespace UnityEngine {
         }
         public static void Run(float seconds) { Step(Math.Max(1, (int)Math.Round(seconds / FrameTime))); }
 
-        public static void KeyDown(KeyCode k) { Engine.inputQueue.Add(() => { Input.held.Add(k); Input.down.Add(k); }); }
-        public static void KeyUp(KeyCode k) { Engine.inputQueue.Add(() => { Input.held.Remove(k); Input.up.Add(k); }); }
+        public static void KeyDown(KeyCode k) { Engine.inputQueue.Add(() => { Input.down.Add(k); }); }
+        public static void KeyUp(KeyCode k) { Engine.inputQueue.Add(() => { Input.up.Add(k); }); }
         public static void MouseDown(Vector3 pos) { Engine.inputQueue.Add(() => { Input.mousePosition = pos; Input.mouseHeld = Input.mouseDown = true; }); }
         public static void MouseUp() { Engine.inputQueue.Add(() => { Input.mouseHeld = false; Input.mouseUp = true; }); }
         /// <summary>A touch for the next frame; Began, then Stationary while held, until TouchUp. As on a phone
@@ -567,7 +543,7 @@ namespace UnityEngine {
         // ---- coroutines ----
         internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string name) {
             if (routine == null) return null;
-            Coroutine co = new Coroutine { owner = owner, methodName = name, root = routine };
+            Coroutine co = new Coroutine { owner = owner, methodName = name };
             co.stack.Push(routine);
             if (!owner.gameObject.activeInHierarchy) {
                 Debug.LogError("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");
@@ -754,7 +730,6 @@ namespace UnityEngine {
             foreach (Action a in inputQueue.ToList()) a();
             inputQueue.Clear();
 
-            Time.m_unscaledDeltaTime = dt;
             Time.m_deltaTime = dt * Time.m_timeScale;
             Time.m_time += Time.m_deltaTime;
 

@@ -1,12 +1,11 @@
 // Stand-in for the Unity engine's particle systems: Play, Stop, isPlaying, playOnAwake, and the
 // main and forceOverLifetime modules, structs whose settings write through to their system as in
-// the engine. Nothing is drawn; a playing system counts its time.
+// the engine. Nothing is drawn.
 namespace UnityEngine {
     public enum ParticleSystemSimulationSpace { Local = 0, World = 1, Custom = 2 }
 
     public class ParticleSystem : Component {
         private bool m_playing;
-        private float m_time;
         private bool m_playOnAwake = true;
         // Whether the object was active at the last frame; not copied by Instantiate, so a copy starts anew.
         private readonly bool[] m_wasActive = new bool[1];
@@ -17,8 +16,6 @@ namespace UnityEngine {
         /// <summary>Starts playing each time the object becomes active.</summary>
         public bool playOnAwake { get { return m_playOnAwake; } set { m_playOnAwake = value; } }
         public bool isPlaying { get { return m_playing; } }
-        /// <summary>Seconds played since the last Play from a stop.</summary>
-        public float time { get { return m_time; } }
 
         public MainModule main { get { return new MainModule(this); } }
         public ForceOverLifetimeModule forceOverLifetime { get { return new ForceOverLifetimeModule(this); } }
@@ -26,10 +23,7 @@ namespace UnityEngine {
         /// <summary>Plays this system and those of its children; one already playing goes on.</summary>
         public void Play() { Play(true); }
         public void Play(bool withChildren) {
-            foreach (ParticleSystem p in Systems(withChildren)) {
-                if (!p.m_playing) p.m_time = 0;
-                p.m_playing = true;
-            }
+            foreach (ParticleSystem p in Systems(withChildren)) p.m_playing = true;
         }
         public void Stop() { Stop(true); }
         public void Stop(bool withChildren) {
@@ -43,10 +37,9 @@ namespace UnityEngine {
                     if (c is ParticleSystem p && IsAlive(p)) yield return p;
         }
 
-        internal void Step(bool active, float dt) {
-            if (active && !m_wasActive[0] && m_playOnAwake) { m_playing = false; Play(false); }
+        internal void Step(bool active) {
+            if (active && !m_wasActive[0] && m_playOnAwake) Play(false);
             m_wasActive[0] = active;
-            if (active && m_playing) m_time += dt;
         }
 
         public struct MainModule {

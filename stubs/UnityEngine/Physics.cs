@@ -1,9 +1,10 @@
 // Stand-in for the Unity engine's physics: Physics.gravity; colliders (box, capsule and the
-// character controller) as axis-aligned boxes from their center and size and the object's
+// character controller) as axis-aligned boxes from their size, a box's center and the object's
 // transform; CharacterController.Move stopping at solid colliders with its CollisionFlags and
 // OnControllerColliderHit; Rigidbody moved each fixed step, stopping at solid colliders, with
 // OnCollisionEnter; OnTriggerEnter/Stay/Exit on both objects while a moving body (a character
-// controller or a rigidbody) overlaps a trigger. Only what the game's scripts call.
+// controller or a rigidbody) overlaps a trigger. Only what the game's scripts call, the scenes set
+// and the stand-in itself uses.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -83,7 +84,7 @@ namespace UnityEngine {
             foreach (GameObject go in Engine.AllGameObjects)
                 if (go.activeInHierarchy)
                     foreach (Component c in go.components.ToList())
-                        if (c is Rigidbody rb && Object.IsAlive(rb) && !rb.isKinematic && go.activeInHierarchy) rb.Simulate(dt);
+                        if (c is Rigidbody rb && Object.IsAlive(rb) && go.activeInHierarchy) rb.Simulate(dt);
             StepTriggers();
         }
 
@@ -125,7 +126,6 @@ namespace UnityEngine {
     internal struct Box {
         public Vector3 min, max;
         public Box(Vector3 center, Vector3 half) { min = center - half; max = center + half; }
-        public Vector3 center { get { return (min + max) * 0.5f; } }
         public bool Overlaps(Box o) {
             for (int a = 0; a < 3; a++) if (min[a] >= o.max[a] - Physics.Eps || max[a] <= o.min[a] + Physics.Eps) return false;
             return true;
@@ -141,9 +141,6 @@ namespace UnityEngine {
             return new Box { min = new Vector3(Math.Min(a.min.x, b.min.x), Math.Min(a.min.y, b.min.y), Math.Min(a.min.z, b.min.z)),
                              max = new Vector3(Math.Max(a.max.x, b.max.x), Math.Max(a.max.y, b.max.y), Math.Max(a.max.z, b.max.z)) };
         }
-        public Vector3 ClosestPoint(Vector3 p) {
-            return new Vector3(Mathf.Clamp(p.x, min.x, max.x), Mathf.Clamp(p.y, min.y, max.y), Mathf.Clamp(p.z, min.z, max.z));
-        }
     }
 
     public class Collider : Component {
@@ -157,7 +154,6 @@ namespace UnityEngine {
             get { return m_enabled; }
             set { if (value && !m_enabled) m_generation++; m_enabled = value; }
         }
-        public Rigidbody attachedRigidbody { get { return gameObject.GetComponent<Rigidbody>(); } }
 
         internal bool live { get { return IsAlive(this) && m_enabled && gameObject.activeInHierarchy; } }
         /// <summary>A collider that moves on its own: a character controller, or one on a rigidbody's object.</summary>
@@ -187,49 +183,33 @@ namespace UnityEngine {
     }
 
     public class CapsuleCollider : Collider {
-        public Vector3 center = Vector3.zero;
         public float radius = 0.5f;
         public float height = 2f;
-        /// <summary>The capsule's axis: 0 = x, 1 = y, 2 = z.</summary>
-        public int direction = 1;
-        internal override Vector3 LocalCenter { get { return center; } }
-        internal override Vector3 LocalHalf {
-            get { Vector3 h = new Vector3(radius, radius, radius); h[direction] = Math.Max(height / 2, radius); return h; }
-        }
+        internal override Vector3 LocalHalf { get { return new Vector3(radius, Math.Max(height / 2, radius), radius); } }
     }
 
     public enum CollisionFlags { None = 0, Sides = 1, Above = 2, Below = 4 }
 
     public class ControllerColliderHit {
-        public CharacterController controller { get; internal set; }
         public Collider collider { get; internal set; }
         public GameObject gameObject { get { return collider.gameObject; } }
-        public Transform transform { get { return collider.transform; } }
-        public Vector3 point { get; internal set; }
-        public Vector3 normal { get; internal set; }
-        public Vector3 moveDirection { get; internal set; }
-        public float moveLength { get; internal set; }
     }
 
     public class CharacterController : Collider {
-        public Vector3 center = Vector3.zero;
         public float radius = 0.5f;
         public float height = 2f;
         public float stepOffset = 0.3f;
         private CollisionFlags m_flags;
-        private Vector3 m_velocity;
 
         public bool isGrounded { get { return (m_flags & CollisionFlags.Below) != 0; } }
-        public Vector3 velocity { get { return m_velocity; } }
 
-        internal override Vector3 LocalCenter { get { return center; } }
         internal override Vector3 LocalHalf { get { return new Vector3(radius, Math.Max(height / 2, radius), radius); } }
 
         /// <summary>The capsule stays upright in the world whatever the rotation, as the engine's does.</summary>
         internal override Box WorldBox() {
             Vector3 s = Abs(transform.lossyScale);
             float r = radius * Math.Max(s.x, s.z);
-            return new Box(transform.TransformPoint(center), new Vector3(r, Math.Max(height / 2 * s.y, r), r));
+            return new Box(transform.position, new Vector3(r, Math.Max(height / 2 * s.y, r), r));
         }
 
         /// <summary>
@@ -246,18 +226,17 @@ namespace UnityEngine {
             Box b = WorldBox();
             Vector3 start = transform.position, moved = Vector3.zero;
             var hits = new List<Collider>();
-            var normals = new Dictionary<Collider, Vector3>(ReferenceEqualityComparer.Instance);
             CollisionFlags flags = CollisionFlags.None;
             // A collider that moved into the controller pushes it out and counts as run into.
             foreach (var s in solids)
                 if (b.Overlaps(s.box)) {
                     Vector3 push = Physics.Depenetration(b, s.box);
                     b = b.Offset(push); moved += push;
-                    AddHit(hits, normals, s.col, push.normalized);
+                    AddHit(hits, s.col);
                     flags |= push.y > 0 ? CollisionFlags.Below : push.y < 0 ? CollisionFlags.Above : CollisionFlags.Sides;
                 }
             bool wasGrounded = isGrounded;
-            if (motion.y > 0) moved.y += Vertical(ref b, motion.y, solids, hits, normals, ref flags);
+            if (motion.y > 0) moved.y += Vertical(ref b, motion.y, solids, hits, ref flags);
             for (int a = 0; a <= 2; a += 2) {
                 if (motion[a] == 0) continue;
                 var sideHits = new List<Collider>();
@@ -269,90 +248,69 @@ namespace UnityEngine {
                         b = raised; moved.y += lift;
                         var more = new List<Collider>();
                         done += Physics.Sweep(ref b, a, motion[a] - done, solids, more);
-                        foreach (Collider c in sideHits) AddHit(hits, normals, c, Vector3.up);
+                        foreach (Collider c in sideHits) AddHit(hits, c);
                         sideHits = more;
                     }
                 }
                 moved[a] += done;
-                Vector3 n = Vector3.zero; n[a] = -Math.Sign(motion[a]);
-                foreach (Collider c in sideHits) AddHit(hits, normals, c, n);
+                foreach (Collider c in sideHits) AddHit(hits, c);
                 if (sideHits.Count > 0) flags |= CollisionFlags.Sides;
             }
-            if (motion.y < 0) moved.y += Vertical(ref b, motion.y, solids, hits, normals, ref flags);
+            if (motion.y < 0) moved.y += Vertical(ref b, motion.y, solids, hits, ref flags);
 
             transform.position = start + moved;
             m_flags = flags;
-            float dt = Time.deltaTime;
-            m_velocity = dt > 0 ? moved / dt : Vector3.zero;
-            Vector3 mid = b.center;
             foreach (Collider c in hits) {
                 if (!IsAlive(this) || !IsAlive(c)) break;
-                var hit = new ControllerColliderHit {
-                    controller = this, collider = c, normal = normals[c], point = c.WorldBox().ClosestPoint(mid),
-                    moveDirection = motion.normalized, moveLength = motion.magnitude
-                };
+                var hit = new ControllerColliderHit { collider = c };
                 Engine.SendToObject(gameObject, "OnControllerColliderHit", hit);
             }
             return flags;
         }
 
         private static float Vertical(ref Box b, float dy, List<(Collider col, Box box)> solids, List<Collider> hits,
-                                      Dictionary<Collider, Vector3> normals, ref CollisionFlags flags) {
+                                      ref CollisionFlags flags) {
             var vh = new List<Collider>();
             float done = Physics.Sweep(ref b, 1, dy, solids, vh);
-            foreach (Collider c in vh) AddHit(hits, normals, c, dy > 0 ? Vector3.down : Vector3.up);
+            foreach (Collider c in vh) AddHit(hits, c);
             if (vh.Count > 0) flags |= dy > 0 ? CollisionFlags.Above : CollisionFlags.Below;
             return done;
         }
 
-        private static void AddHit(List<Collider> hits, Dictionary<Collider, Vector3> normals, Collider c, Vector3 n) {
-            if (!hits.Contains(c)) { hits.Add(c); normals[c] = n; }
+        private static void AddHit(List<Collider> hits, Collider c) {
+            if (!hits.Contains(c)) hits.Add(c);
         }
     }
 
-    public enum ForceMode { Force = 0, Impulse = 1, VelocityChange = 2, Acceleration = 5 }
+    public enum ForceMode { Impulse = 1 }
 
     public struct ContactPoint {
-        public Vector3 point { get; internal set; }
         /// <summary>Points from the other collider towards this one.</summary>
         public Vector3 normal { get; internal set; }
-        public Collider thisCollider { get; internal set; }
         public Collider otherCollider { get; internal set; }
     }
 
     public class Collision {
         public Collider collider { get; internal set; }
         public GameObject gameObject { get { return collider.gameObject; } }
-        public Transform transform { get { return collider.transform; } }
-        public Rigidbody rigidbody { get { return collider.attachedRigidbody; } }
         public ContactPoint[] contacts { get; internal set; }
-        public Vector3 relativeVelocity { get; internal set; }
     }
 
     public class Rigidbody : Component {
         public Vector3 velocity;
-        public float mass = 1;
         public bool useGravity = true;
-        public bool isKinematic;
         // Colliders touched at the last step; a new one gets OnCollisionEnter. Not copied by Instantiate.
         private readonly HashSet<Collider> m_touching = new HashSet<Collider>(ReferenceEqualityComparer.Instance);
 
-        public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
+        /// <summary>An impulse on a body of mass 1: the velocity changes by the force.</summary>
         public void AddForce(Vector3 force, ForceMode mode) {
-            float m = mass > 0 ? mass : 1, dt = Time.fixedDeltaTime;
-            switch (mode) {
-                case ForceMode.Force: velocity += force * (dt / m); break;
-                case ForceMode.Acceleration: velocity += force * dt; break;
-                case ForceMode.Impulse: velocity += force / m; break;
-                case ForceMode.VelocityChange: velocity += force; break;
-            }
+            if (mode == ForceMode.Impulse) velocity += force;
         }
 
         /// <summary>One fixed step: out of any solid it was pushed into, gravity, then the move, stopping at solids.</summary>
         internal void Simulate(float dt) {
             List<Collider> own = gameObject.components.OfType<Collider>()
                 .Where(c => c.live && !c.isTrigger && !(c is CharacterController)).ToList();
-            Vector3 before = velocity;
             if (useGravity) velocity += Physics.gravity * dt;
             Vector3 motion = velocity * dt;
             if (own.Count == 0) { transform.position += motion; m_touching.Clear(); return; }
@@ -386,19 +344,15 @@ namespace UnityEngine {
             m_touching.Clear();
             foreach (var c in contacts) m_touching.Add(c.other);
             Collider mine = own[0];
-            Vector3 centre = b.center;
             foreach (var (other, n) in fresh) {
                 if (!IsAlive(this) || !IsAlive(other)) break;
-                Vector3 p = other.WorldBox().ClosestPoint(centre);
-                Rigidbody orb = other.attachedRigidbody;
-                Vector3 rel = before - (orb != null ? orb.velocity : Vector3.zero);
                 Engine.SendToObject(gameObject, "OnCollisionEnter", new Collision {
-                    collider = other, relativeVelocity = rel,
-                    contacts = new[] { new ContactPoint { point = p, normal = n, thisCollider = mine, otherCollider = other } } });
+                    collider = other,
+                    contacts = new[] { new ContactPoint { normal = n, otherCollider = other } } });
                 if (!IsAlive(this) || !IsAlive(other)) break;
                 Engine.SendToObject(other.gameObject, "OnCollisionEnter", new Collision {
-                    collider = mine, relativeVelocity = -rel,
-                    contacts = new[] { new ContactPoint { point = p, normal = Vector3.zero - n, thisCollider = other, otherCollider = mine } } });
+                    collider = mine,
+                    contacts = new[] { new ContactPoint { normal = Vector3.zero - n, otherCollider = mine } } });
             }
         }
     }

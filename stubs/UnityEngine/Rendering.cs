@@ -28,21 +28,15 @@ namespace UnityEngine {
     public class Texture2D : Texture {
         private Color[] m_pixels;
         private TextureFormat m_format;
-        private bool m_applied;
 
-        public Texture2D(int width, int height) : this(width, height, TextureFormat.RGBA32, true) { }
         public Texture2D(int width, int height, TextureFormat format, bool mipChain) {
             this.width = width; this.height = height; m_format = format;
             m_pixels = new Color[Math.Max(0, width * height)];
             for (int i = 0; i < m_pixels.Length; i++) m_pixels[i] = new Color(0.8f, 0.8f, 0.8f, 1);
         }
 
-        public TextureFormat format { get { return m_format; } }
-        /// <summary>True once Apply sent the pixels set since to the picture.</summary>
-        public bool applied { get { return m_applied; } }
-
         public void SetPixel(int x, int y, Color c) {
-            if (x >= 0 && y >= 0 && x < width && y < height) { m_pixels[y * width + x] = c; m_applied = false; }
+            if (x >= 0 && y >= 0 && x < width && y < height) m_pixels[y * width + x] = c;
         }
 
         /// <summary>Copies the source rectangle of RenderTexture.active (or of the screen) to (destX, destY); y counts from the bottom.</summary>
@@ -60,7 +54,7 @@ namespace UnityEngine {
         }
 
         public void Apply() { Apply(true); }
-        public void Apply(bool updateMipmaps) { m_applied = true; }
+        public void Apply(bool updateMipmaps) { }
 
         /// <summary>Turns the texture into a compressed format (DXT1, or DXT5 with alpha); the pixels stay readable here.</summary>
         public void Compress(bool highQuality) {
@@ -206,29 +200,16 @@ namespace UnityEngine {
     public class Material : Object {
         private readonly System.Collections.Generic.Dictionary<string, Vector2> m_offsets = new System.Collections.Generic.Dictionary<string, Vector2>();
         public Material() { }
-        public Material(Material source) { name = source.name; foreach (var kv in source.m_offsets) m_offsets[kv.Key] = kv.Value; }
         public void SetTextureOffset(string name, Vector2 value) { m_offsets[name] = value; }
         public Vector2 GetTextureOffset(string name) { return m_offsets.TryGetValue(name, out Vector2 v) ? v : Vector2.zero; }
     }
 
     public class Renderer : Component {
-        public bool enabled = true;
         /// <summary>The material shared with every renderer that uses it.</summary>
         public Material sharedMaterial;
-        /// <summary>This renderer's own copy of its material, made on first use, as in the engine.</summary>
-        public Material material {
-            get {
-                if (sharedMaterial == null) return null;
-                if (!m_ownMaterial) { sharedMaterial = new Material(sharedMaterial) { name = sharedMaterial.name + " (Instance)" }; m_ownMaterial = true; }
-                return sharedMaterial;
-            }
-            set { sharedMaterial = value; m_ownMaterial = false; }
-        }
-        private bool m_ownMaterial;
     }
-    public class MeshRenderer : Renderer { }
 
-    public enum LightShadows { None = 0, Hard = 1, Soft = 2 }
+    public enum LightShadows { None = 0, Soft = 2 }
     public class Light : Behaviour {
         public LightShadows shadows = LightShadows.None;
     }

@@ -153,13 +153,10 @@ namespace UnityEngine {
         }
     }
 
-    public class Sprite : Object {
-        public Texture2D texture;
-    }
+    public class Sprite : Object { }
 
     public class Font : Object {
         public Material material;
-        public Font() { }
         public Font(string name) { this.name = name; }
     }
 
@@ -177,19 +174,15 @@ namespace UnityEngine {
     }
 
     public class GUITexture : Behaviour {
-        public Texture texture;
         public Color color = new Color(0.5f, 0.5f, 0.5f, 1);
     }
 
     public class GUIStyle {
-        public string name = "";
         public Font font;
     }
 
     public class GUISkin : Object {
         public Font font;
-        public GUIStyle button = new GUIStyle { name = "button" };
-        public GUIStyle label = new GUIStyle { name = "label" };
     }
 
     /// <summary>The immediate-mode GUI, called from OnGUI.</summary>
