@@ -231,13 +231,13 @@ namespace Tests {
             Enter("JUMP");
             GameObject button = Find("Canvas/xuli");
             var percent = Find("Canvas/jindutiao/jindushu").GetComponent<UnityEngine.UI.Text>();
-            Host.MouseDown(Spot); UIHost.PointerDown(button);
+            Host.TouchDown(Spot); UIHost.PointerDown(button);    // a finger, as on a phone
             Host.Run(1);
             Assert.Equal("30%", percent.text);
             Host.Run(3);
             Assert.Equal("100%", percent.text);
             Assert.Equal(0, Player.position.x);                  // no move while on the ground
-            Host.MouseUp(); UIHost.PointerUp(button);
+            Host.TouchUp(); UIHost.PointerUp(button);
             Host.Run(1);
             Assert.True(Player.position.y > 9 && Player.position.x > 7, "in the air");
             Host.Run(1.5f);
