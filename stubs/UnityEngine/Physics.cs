@@ -304,7 +304,7 @@ namespace UnityEngine {
 
         /// <summary>An impulse on a body of mass 1: the velocity changes by the force.</summary>
         public void AddForce(Vector3 force, ForceMode mode) {
-            if (mode == ForceMode.Impulse) velocity += force;
+            velocity += force;
         }
 
         /// <summary>One fixed step: out of any solid it was pushed into, gravity, then the move, stopping at solids.</summary>
