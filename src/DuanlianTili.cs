@@ -151,7 +151,7 @@ public class DuanlianTili : MonoBehaviour
 
 
         yield return new WaitForSeconds(0.1f);
-        yield return StartCoroutine(Jianting());
+        StartCoroutine(Jianting());
 
     }
 	

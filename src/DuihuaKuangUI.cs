@@ -27,13 +27,14 @@ public class DuihuaKuangUI : MonoBehaviour {
 	public void Fuhuokaishi(){
 		okbtnobj.SetActive (false);
 		nextbtnobj.SetActive (false);
+		quanbu = false;
 		s = string.Empty;
 		PlayText (Language.Get ("BOOK33"), new Btnanjian (Fuhuo),true);
 	}
 	public void Duihuaneirong(string neirong,bool isxianshi){
 		okbtnobj.SetActive (false);
 		nextbtnobj.SetActive (false);
-		// This flag is never cleared here, so after this call finished text shows no button.
+		// The talk's boxes show no button; Fuhuokaishi clears the flag for the revive box.
 		quanbu = true;
 		s = string.Empty;
 		PlayText (neirong, new Btnanjian (Fuhuo),isxianshi);
@@ -62,6 +63,7 @@ public class DuihuaKuangUI : MonoBehaviour {
 	void PlayText(string neirong,Btnanjian btn2,bool isok2)
 	{
 		str = neirong;
+		StopAllCoroutines ();
 		StartCoroutine (ShowText (neirong.Length,btn2,isok2));
 	}
 	
@@ -72,6 +74,7 @@ public class DuihuaKuangUI : MonoBehaviour {
 		for(int i=0; i<strLength; i++)
 		{
 			yield return new WaitForSeconds(0.05f);
+			if (s == str) break;
 			s += str[i];
 			text.text = s;
 		}
@@ -99,7 +102,7 @@ public class DuihuaKuangUI : MonoBehaviour {
 		{
 			return;
 		}
-		// Jumps to the full text, but the running coroutine keeps appending characters after this.
+		// Jumps to the full text; the running coroutine then stops typing and shows the buttons.
 		s = str;
 		text.text = s;
 	}

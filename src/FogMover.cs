@@ -15,7 +15,7 @@ public class FogMover : MonoBehaviour
 			m_offset += (Time.deltaTime * runMoveSpeed);
 			// The offset wraps below 1. Setting sharedMaterial scrolls every renderer sharing this
 			// material.
-			float x = (m_offset + (Time.deltaTime * runMoveSpeed)) % 1;
+			float x = m_offset % 1;
 			m_offset = x;
 			
 			GetComponent<Renderer>().sharedMaterial.SetTextureOffset("_MainTex", new Vector2(0, m_offset));

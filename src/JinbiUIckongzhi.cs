@@ -104,9 +104,8 @@ public class JinbiUIckongzhi : MonoBehaviour
             shjibai.text = Language.Get("TIAOZHANBUZU");
         }
         yield return new WaitForSeconds(0.1f);
-        // Each pass waits on a fresh nested coroutine, so the chain of nested coroutines keeps
-        // growing while the scene is open.
-        yield return StartCoroutine(Jianting());
+        // Each pass starts the next one and ends, so one pass runs at a time.
+        StartCoroutine(Jianting());
     }
     IEnumerator Jianting2()
     {

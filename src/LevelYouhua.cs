@@ -18,9 +18,13 @@ public class LevelYouhua : MonoBehaviour {
             }
             else
             {
-                // Some children are switched back on in the same frame: those with a qidian child,
-                // those tagged win or didi, and one named obstacle in Levle25.
-                qidian.gameObject.SetActive(false);
+                // Some children stay on: those with a qidian child, those tagged win or didi, and
+                // one named obstacle in Levle25. Only the others are switched off.
+                if (!qidian.FindChild("qidian") && !qidian.gameObject.tag.Equals("win") && !qidian.gameObject.tag.Equals("didi")
+                    && !(gameObject.name.Equals("Levle25(Clone)") && qidian.gameObject.name.Equals("Zhangai-liang-tou")))
+                {
+                    qidian.gameObject.SetActive(false);
+                }
 
                 if (qidian.FindChild("qidian"))
                 {

@@ -200,7 +200,7 @@ public class Menuzhengchang : MonoBehaviour
             shuomings.text = Language.Get("GAMELEVEL") + PlayerPrefs.GetInt("levleguanka")+Language.Get("ZUGOUXIN");
         }
         yield return new WaitForSeconds(0.1f);
-        yield return StartCoroutine(Jianting());
+        StartCoroutine(Jianting());
     }
 
 
@@ -1156,7 +1156,7 @@ public class Menuzhengchang : MonoBehaviour
     /// </summary>
     public void Bofangchengg()
     {
-        int jinbishu = PlayerPrefs.GetInt("jinbishu");
+        jinbishu = PlayerPrefs.GetInt("jinbishu");
         jinbishu = jinbishu + 2000;
         PlayerPrefs.SetInt("jinbishu", jinbishu);
 

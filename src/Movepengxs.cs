@@ -56,6 +56,6 @@ public class Movepengxs : MonoBehaviour {
             transform.position = new Vector3(xzhou = xzhou - Time.deltaTime * speed, transform.position.y, 0);
             yield return 1;
         }
-        yield return StartCoroutine("kaishiyidongs");
+        StartCoroutine("kaishiyidongs");
     }
 }

@@ -60,6 +60,6 @@ public class Newzhangai : MonoBehaviour {
             transform.localPosition = new Vector3(xzhou = xzhou - Time.deltaTime * speed, transform.localPosition.y, 0);
             yield return 1;
         }
-        yield return StartCoroutine("kaishiyidongs");
+        StartCoroutine("kaishiyidongs");
     }
 }

@@ -3,8 +3,8 @@ using UnityEngine.SceneManagement;
 using System.Collections;
 
 /// <summary>
-/// Level goal. Any trigger entry plays celebration effects, sets the win state and records progress
-/// once the effects finish.
+/// Level goal. The first runner to enter plays celebration effects, sets the win state and records
+/// progress once the effects finish.
 /// </summary>
 public class PatrolEnemy : MonoBehaviour {		
 	public GameObject effectOnCollect;
@@ -14,6 +14,7 @@ public class PatrolEnemy : MonoBehaviour {
 	 GameObject cam;
 	 Vector3 vex;
 	private float yanchi=0.2f;
+	bool shengli;
 
 	// Use this for initialization
 	void Start () {
@@ -174,10 +175,15 @@ public class PatrolEnemy : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Each entry starts its own sequence. The Player tag is checked only at the end.
+	/// The first entry of a body tagged Player starts the sequence; other bodies and later entries
+	/// start none.
 	/// </summary>
 	public void OnTriggerEnter(Collider col)
 	{
+		if (shengli || !col.gameObject.tag.Equals("Player")) {
+			return;
+		}
+		shengli = true;
 		StartCoroutine (Youwinxiaoguo (col));
 		{
 			print ("---------------you win!!");

@@ -14,6 +14,7 @@ public class Sanshiguan : MonoBehaviour {
 	GameObject cam;
 	Vector3 vex;
 	private float yanchi=0.2f;
+	ArrayList jinru = new ArrayList();
 
 	// Use this for initialization
 	void Start () {
@@ -102,7 +103,7 @@ public class Sanshiguan : MonoBehaviour {
 					int k = PlayerPrefs.GetInt ("levleguanka");
 					k++;
 					PlayerPrefs.SetInt ("Level-" + k, 1);
-					if (k == 30) {
+					if (k == 31) {
 						PlayerPrefs.SetInt ("jialevle", 1);
 
 					}
@@ -120,10 +121,15 @@ public class Sanshiguan : MonoBehaviour {
 		
 	}
 	/// <summary>
-	/// Every trigger entry starts a separate sequence.
+	/// The first entry of each body tagged Player starts a sequence; other bodies and later
+	/// entries start none.
 	/// </summary>
 	public void OnTriggerEnter(Collider col)
 	{
+		if (jinru.Contains(col.gameObject) || !col.gameObject.tag.Equals("Player")) {
+			return;
+		}
+		jinru.Add(col.gameObject);
 		StartCoroutine (Youwinxiaoguo (col));
 		{
 			print ("---------------you win!!");

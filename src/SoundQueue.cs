@@ -44,8 +44,8 @@ public class SoundQueue : MonoBehaviour
             {
                 GetComponent<AudioSource>().clip = ac;
                 GetComponent<AudioSource>().Play();
-                // Waits clip length times pitch, e.g. 2 s at pitch 1.5 waits 3 s.
-                m_waitTime = ac.length * GetComponent<AudioSource>().pitch;
+                // Waits as long as the clip plays, its length over pitch: 3 s at pitch 1.5 waits 2 s.
+                m_waitTime = ac.length / GetComponent<AudioSource>().pitch;
             }
             // The head is dequeued even when it is a null clip, so missing clips are skipped
             // without a wait.

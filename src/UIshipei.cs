@@ -11,14 +11,20 @@ public class UIshipei : MonoBehaviour {
     private float juli;
     private float juli2;
     private float renwuoutX;
+    private bool shipeiguo;
     void OnEnable()
     {
+        if (shipeiguo)
+        {
+            return;
+        }
+        shipeiguo = true;
         kuan = Screen.width;
         gao = Screen.height;
         juli2 = kuan / gao;
         // Shifts by how far the aspect ratio falls below 2.2222223. Example: 1920x1080 gives
         // 1.7778, so juli is 0.4444. renwu then moves 0.4444 right and shitou's X scale shrinks by
-        // 0.2469. This runs on every enable.
+        // 0.2469. This runs on the first enable only, so the shift is not applied twice.
         juli = 2.2222223f - juli2;
         renwu.position = new Vector3(renwu.position.x + juli, renwu.position.y, renwu.position.z);
         if (juli == 0)

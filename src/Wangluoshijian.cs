@@ -70,7 +70,7 @@ public class Wangluoshijian : MonoBehaviour {
 			PlayerPrefs.SetInt ("shipincishu", 3);
 						PlayerPrefs.SetInt ("DAY", day);
 				}
-		yield return StartCoroutine (GetTime ());
+		StartCoroutine (GetTime ());
 	}
 	/// <summary>
 	/// Same daily reset as GetTime, but driven by the device clock and repeating about once a
@@ -85,7 +85,7 @@ public class Wangluoshijian : MonoBehaviour {
 			PlayerPrefs.SetInt ("shipincishu", 3);
 						PlayerPrefs.SetInt ("DAY", System.DateTime.Now.Day);
 				}
-				yield return StartCoroutine (GetTime2 ());
+				StartCoroutine (GetTime2 ());
 	}
 	
 	void SplitTime(string dateTime) {

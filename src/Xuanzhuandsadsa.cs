@@ -25,7 +25,7 @@ public class Xuanzhuandsadsa : MonoBehaviour {
 		// Player x change over 0.5 s, doubled to units per second; moving 3 units gives 6.
 		sudu = (Xzhou2 - Xzhou1) * 2;
 		// Each run restarts itself, so sampling repeats every half second while enabled.
-		yield return StartCoroutine("qiusudu");
+		StartCoroutine("qiusudu");
 	}
 	
 	// Update is called once per frame

@@ -69,7 +69,7 @@ public class ZhangaiMove : MonoBehaviour {
             }
             // Restarting itself continues the cycle. yidongsa carries the direction from one pass
             // to the next.
-            yield return StartCoroutine("kaishiyidongs");
+            StartCoroutine("kaishiyidongs");
         }
         else
         {
@@ -95,7 +95,7 @@ public class ZhangaiMove : MonoBehaviour {
                 }
                 yield return 1;
             }
-            yield return StartCoroutine("kaishiyidongs");
+            StartCoroutine("kaishiyidongs");
         }
     }
 }

@@ -3,6 +3,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using Example;
 using UnityEngine;
 using Xunit;
@@ -57,5 +58,12 @@ namespace Tests {
         }
 
         protected static string[] Errors() { return Debug.log.Where(l => l.StartsWith("Error")).ToArray(); }
+
+        /// <summary>The coroutines the engine runs for components of type T: a chain that waits on a new copy of itself keeps growing.</summary>
+        protected static int Running<T>() {
+            var all = (System.Collections.IList)typeof(Host).Assembly.GetType("UnityEngine.Engine").GetField("coroutines", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            FieldInfo owner = typeof(Coroutine).GetField("owner", BindingFlags.NonPublic | BindingFlags.Instance);
+            return all.Cast<object>().Count(c => owner.GetValue(c) is T);
+        }
     }
 }

@@ -67,6 +67,7 @@ namespace Tests {
             Assert.Equal(2100 + 3 * coins, PlayerPrefs.GetInt("jinbishu"));
             Assert.Equal((2100 + 3 * coins).ToString(), ui.jinbiTex.text);
             Assert.Equal("X2000", ui.bencijinbi.text);
+            Assert.InRange(Running<JinbiUIckongzhi>(), 1, 3);       // its 0.1 s polling runs one pass at a time
             Assert.Same(ui.winen, ui.gaizhang.sprite);
             Assert.Empty(Errors());
             Click("Canvas/shibaiUI/zhumen/cishucu/fanhui");
@@ -168,6 +169,7 @@ namespace Tests {
             Assert.Equal(6, TestTime.instence.Fuel);
             Assert.Equal(0, PlayerPrefs.GetInt("leijixin"));
             Assert.Equal("0/200", tili.xintex.text);
+            Assert.InRange(Running<DuanlianTili>(), 1, 3);           // its 0.1 s polling runs one pass at a time
 
             Host.Run(4);                                          // the step carries the player up into the spikes
             Assert.Null(GameObject.Find("Player/Runner"));

@@ -65,6 +65,8 @@ namespace Tests {
 
         static bool Shown(string path) { return GameObject.Find(path) != null; }
 
+        class EnableCount : MonoBehaviour { public int enables; void OnEnable() { enables++; } }
+
         // Job 10 (and issue 7: the overlay hides at the end of "beijing").
         [Fact]
         public void StartFromTheLevelSelectCountsDownSavesTheAttemptAndTheTutorialJumpClearsTheSpike() {
@@ -304,6 +306,7 @@ namespace Tests {
             Transform course = GameObject.FindWithTag("win").transform.parent;
             Assert.Contains(course.Cast<Transform>(), c => c.gameObject.name == "di" && !c.gameObject.activeSelf);
             Transform spawner = GameObject.Find("jiazai").transform;
+            EnableCount culled = spawner.gameObject.AddComponent<EnableCount>();   // out of view, kept on
             var spawned = new System.Collections.Generic.HashSet<GameObject>();
             for (int i = 0; i < 180; i++) {
                 Host.Step();
@@ -312,6 +315,7 @@ namespace Tests {
                 Assert.InRange(back.position.x, 26.4f, 33.6f);
             }
             Assert.InRange(spawned.Count, 3, 4);
+            Assert.Equal(1, culled.enables);                     // never switched off and on again
             Assert.NotEqual(liftY, lift.localPosition.y);
             Assert.NotEqual(Quaternion.identity, GameObject.Find("xuanzhuan").transform.rotation);
             NoErrors();
@@ -432,7 +436,8 @@ namespace Tests {
             string all = Language.Get("DUIHUA042");
             Assert.True(box.text.Length < all.Length);
             Click("Canvas/fuhuiUI");
-            Assert.StartsWith(all, box.text);
+            Host.Run(0.5f);
+            Assert.Equal(all, box.text);                         // the typing stops at the whole text
             NoErrors();
         }
 
@@ -493,8 +498,24 @@ namespace Tests {
             Assert.Equal(2, PlayerPrefs.GetInt("shipincishu"));
             Assert.Equal(Language.Get("SHIPIN") + "(2)", M.shipintext.text);
             Assert.False(Shown("Canvas/shibaiUI/shipinbofang"));
+            M.Jinbipao();                                        // a coin after the video adds to the reward
+            Assert.Equal(103 + 2000 + 1, PlayerPrefs.GetInt("jinbishu"));
             Click("Canvas/shibaiUI/fenxiangBtn");
             Assert.Contains("WeixinFenxianghaoyou()", StandIn.PluginStandIn.Calls);
+            NoErrors();
+        }
+
+        // Rule of the goals (PatrolEnemy; Sanshiguan on level 30): a body that is not a runner starts nothing.
+        [Theory]
+        [InlineData(2)]
+        [InlineData(30)]
+        public void AGoalIgnoresABodyThatIsNotARunner(int level) {
+            Enter(level);
+            Play();
+            Host.Build(() => Kit.Box(Kit.Obj("box", null, GameObject.FindWithTag("win").transform.position), Vector3.one).gameObject.AddComponent<Rigidbody>().useGravity = false);
+            Host.Run(1.5f);
+            Assert.True(M.zantingBtn.enabled);
+            Assert.Equal(Runner.State.RUN, P.m_state);
             NoErrors();
         }
 

@@ -304,6 +304,8 @@ namespace Tests {
             Host.Step();
             Assert.Equal((expected, 5, 0, 3, 0), (Pref("DAY"), Pref("cishu"), Pref("libao"), Pref("shipincishu"), Pref("shipinbofang")));
             Assert.Equal(Language.Get("TIAOZHANCISHU") + "5/5", Text("Canvas/Main/tiaozhan"));
+            Host.Run(3);
+            Assert.InRange(Running<Wangluoshijian>(), 1, 2);         // one poll a second, one at a time
         }
 
         // Job 8
