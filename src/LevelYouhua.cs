@@ -20,28 +20,25 @@ public class LevelYouhua : MonoBehaviour {
             {
                 // Some children stay on: those with a qidian child, those tagged win or didi, and
                 // one named obstacle in Levle25. Only the others are switched off.
-                if (!qidian.FindChild("qidian") && !qidian.gameObject.tag.Equals("win") && !qidian.gameObject.tag.Equals("didi")
-                    && !(gameObject.name.Equals("Levle25(Clone)") && qidian.gameObject.name.Equals("Zhangai-liang-tou")))
-                {
-                    qidian.gameObject.SetActive(false);
-                }
+                bool liuxia = false;
 
                 if (qidian.FindChild("qidian"))
                 {
-                    qidian.gameObject.SetActive(true);
+                    liuxia = true;
                 }
                 if (qidian.gameObject.tag.Equals("win"))
                 {
-                    qidian.gameObject.SetActive(true);
+                    liuxia = true;
                 }
                 if (qidian.gameObject.tag.Equals("didi"))
                 {
-                    qidian.gameObject.SetActive(true);
+                    liuxia = true;
                 }
                 if (gameObject.name.Equals("Levle25(Clone)") && qidian.gameObject.name.Equals("Zhangai-liang-tou"))
                 {
-                    qidian.gameObject.SetActive(true);
+                    liuxia = true;
                 }
+                qidian.gameObject.SetActive(liuxia);
             }
         }
 	}
