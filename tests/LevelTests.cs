@@ -446,7 +446,7 @@ namespace Tests {
         // the maximum, and hold the buttons while a purchase is pending.
         [Fact]
         public void TrapBeforeTheCheckpointOffersNoReviveAndReviveWithoutLivesOpensTheShopWhereTheVideoAndHandlersGiveLives() {
-            Enter(6);
+            Enter(6, ("Fuel", 0));                               // the lives timer lives on into the next entry
             Play();
             Assert.True(Until(() => !P.enabled));
             Assert.Equal(0f, PlayerPrefs.GetFloat("xzzuobiao"));
@@ -455,7 +455,7 @@ namespace Tests {
             Assert.False(Shown("Canvas/shibaiUI/fuhuoBtn"));
             Assert.Equal(PlayerPrefs.GetInt("wancheng6") + "%", M.jindushu.text);
 
-            Enter(2, ("Fuel", 0));
+            Enter(2);
             Play();
             Assert.True(Until(() => Shown("Canvas/shibaiUI/fuhuoBtn")));
             Click("Canvas/shibaiUI/fuhuoBtn");

@@ -19,7 +19,7 @@ namespace Example {
 
         public static void BuildMenu(bool withChecks) {
             // Sound, lives and plugins first: the texts' Awake reads TestTime's fonts.
-            // The sound objects that live on (DontDestroyOnLoad) are found again when the menu is entered again.
+            // The sound objects and the lives timer live on (DontDestroyOnLoad): they are found again when the menu is entered again.
             if (GameObject.FindWithTag("music") == null) {
                 GameObject music = Kit.Obj("music", null, null, "music");
                 AudioSource musicSource = music.Add<AudioSource>(s => { s.clip = new AudioClip("beijing", 120); s.loop = true; });
@@ -35,7 +35,7 @@ namespace Example {
                         if (f.FieldType == typeof(AudioClip)) f.SetValue(a, new AudioClip(f.Name, 0.3f));
                 });
             }
-            Kit.Obj("TestTime").Add<TestTime>(t => { t.zhfont = new Font("zh"); t.enfont = new Font("en"); t.enfont2 = new Font("en2"); });
+            if (Object.FindObjectOfType<TestTime>() == null) Kit.Obj("TestTime").Add<TestTime>(t => { t.zhfont = new Font("zh"); t.enfont = new Font("en"); t.enfont2 = new Font("en2"); });
             if (withChecks) Kit.Obj("Tongji").Add<Tongji>(t => { t.o1 = MenuPackage; t.o2 = ""; });
             Kit.Obj("Wangluoshijian").Add<Wangluoshijian>(w => w.timeURL = TimeUrl);
             IOSIAP iap = Kit.Obj("IOSIAP").Add<IOSIAP>();
