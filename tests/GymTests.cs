@@ -1,6 +1,5 @@
-// Jobs 19-21: the gym mini-games JINBI, TILI and JUMP, entered from the main menu as a player
-// enters them (the sound player and the lives timer come along from there), then the rules their
-// jobs rest on.
+// The gym mini-games JINBI, TILI and JUMP, entered from the main menu as a player enters them (the
+// sound player and the lives timer come along from there), then the rules they rest on.
 using System;
 using Example;
 using UnityEngine;
@@ -41,7 +40,7 @@ namespace Tests {
             Assert.Equal(Scenes.Menu, SceneManager.GetActiveScene().name);
         }
 
-        // ---- job 19: JINBI ----
+        // ---- JINBI ----
 
         [Fact]
         public void CoinRunPaysThreePerCoinAndItsGoalTwoThousand() {
@@ -149,7 +148,7 @@ namespace Tests {
             Assert.True(peak > 1 + 2.4f + 1, "peak " + peak);      // higher than one jump of 2.4
         }
 
-        // ---- job 20: TILI ----
+        // ---- TILI ----
 
         [Fact]
         public void HeartsRaiseMaxLivesAndTheSpikesEndTheRun() {
@@ -226,7 +225,7 @@ namespace Tests {
             AssertBackAtMenuWith(flag);
         }
 
-        // ---- job 21: JUMP ----
+        // ---- JUMP ----
 
         [Fact]
         public void HoldChargesUpToTenAndTheJumpGoesForwardOnlyInTheAir() {

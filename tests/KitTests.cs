@@ -1,4 +1,4 @@
-// Jobs 22-25 (the kit parts a level is built from) and the rules of the missing classes (issue 6).
+// The kit parts a level is built from, and the rules of the game-flow and language classes.
 // These parts are not all in the game's scenes, so each test builds a small setup of its own from
 // the game's components and drives it as the engine does: frames, Escape, GUI clicks, moving bodies.
 using System;
@@ -50,7 +50,7 @@ namespace Tests {
 
         static void Escape() { Host.KeyDown(KeyCode.Escape); Host.Step(); Host.KeyUp(KeyCode.Escape); }
 
-        // Job 22 (Escape and Resume are played in the level: LevelTests' pause test)
+        // Escape and Resume are played in the level: LevelTests' pause test.
         [Fact]
         public void LeavingTheBoundsEndsTheGameIntoTheResultsWhereEscapeNoLongerPauses() {
             GameObject play = null;
@@ -75,7 +75,6 @@ namespace Tests {
             Assert.Empty(Errors());
         }
 
-        // Job 23
         [Fact]
         public void TurretFansItsRocketsTheBossExplodesOnTouchAndWinsAndTheHunterClosesInAndFires() {
             GameObject rocket = null, boss = null;
@@ -140,7 +139,7 @@ namespace Tests {
             Assert.Empty(Errors());
         }
 
-        // Job 24 (OutOfBounds: the job 22 test)
+        // OutOfBounds: the results test above.
         [Fact]
         public void GravityZonesSetGravitySpeedIsCappedAndWallsBounce() {
             Rigidbody player = null, ball = null;
@@ -173,7 +172,7 @@ namespace Tests {
             Assert.Empty(Errors());
         }
 
-        // Job 25: text and sound helpers
+        // Text and sound helpers
         [Fact]
         public void FloatingTextRisesAndGoesOneLinersPlayEachClipOnceBeforeRepeatsAndSoundsQueue() {
             FloatingText text = null;
@@ -216,7 +215,7 @@ namespace Tests {
             Assert.Empty(Errors());
         }
 
-        // Job 25: screen-fitting helpers, pause, fog and lights
+        // Screen-fitting helpers, pause, fog and lights
         [Fact]
         public void ScreenHelpersFitTheScreenPauseFreezesTheFogAndThePowerbarFills() {
             Screen.SetResolution(2048, 1152, false);
@@ -282,7 +281,7 @@ namespace Tests {
             Assert.Empty(Errors());
         }
 
-        // Job 25: platform helpers, the input relay, level tiles and pressed button text
+        // Platform helpers, the input relay, level tiles and pressed button text
         [Fact]
         public void MobileOnlyObjectsFollowThePlatformInputIsRelayedTilesReadTheirNameAndPressedTextGreys() {
             GameObject[] android = null, desktop = null;
@@ -332,7 +331,7 @@ namespace Tests {
             Assert.Empty(Errors());
         }
 
-        // Issue 6: Language
+        // Language
         [Fact]
         public void LanguageFallsBackToEnglishGivesChineseForZhAndHoldsEveryKeyTheCodePasses() {
             Assert.Equal("Start", Language.Get("STARTGAME"));
@@ -353,7 +352,7 @@ namespace Tests {
             }
         }
 
-        // Issue 6: Damagable and the game flow it ends
+        // Damagable and the game flow it ends
         [Fact]
         public void DamagableDiesOnceKillSelfAtOnceAndOnlyTheLastBossDeathWins() {
             Damagable a = null, b = null;

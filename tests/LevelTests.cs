@@ -1,4 +1,4 @@
-// Jobs 10 to 18 (the level scene "Level-1") and the joins of issue 7, played as a player plays them:
+// The level scene "Level-1", played as a player plays it:
 // from the main menu (which holds the sound player and the lives timer the level uses), with the
 // start button, touches, clicks, Escape and the runner running into what the course holds (see
 // example/Scenes/Level1.cs for the course of each level).
@@ -67,7 +67,7 @@ namespace Tests {
 
         class EnableCount : MonoBehaviour { public int enables; void OnEnable() { enables++; } }
 
-        // Job 10 (and issue 7: the overlay hides at the end of "beijing").
+        // The overlay hides at the end of "beijing".
         [Fact]
         public void StartFromTheLevelSelectCountsDownSavesTheAttemptAndTheTutorialJumpClearsTheSpike() {
             Load(Scenes.Menu);
@@ -108,7 +108,7 @@ namespace Tests {
             NoErrors();
         }
 
-        // Job 11 (and issue 7: Btnchuanzhi reads the level from "levleguanka").
+        // Btnchuanzhi reads the level from "levleguanka".
         [Fact]
         public void TouchJumpsWithTapCircleAndSoundAndTheBestProgressIsSaved() {
             Enter(2);
@@ -129,7 +129,6 @@ namespace Tests {
             NoErrors();
         }
 
-        // Job 12.
         [Fact]
         public void RunningThroughCoinsFliesThemToTheCounterAndSavesThem() {
             Enter(2, ("jinbishu", 10));
@@ -142,7 +141,6 @@ namespace Tests {
             NoErrors();
         }
 
-        // Job 13.
         [Fact]
         public void SpikeKillsInSlowMotionAndTheFailurePanelShowsAttemptsStampPercentAndReviveButtons() {
             Enter(2, ("shipincishu", 3));
@@ -166,7 +164,6 @@ namespace Tests {
             NoErrors();
         }
 
-        // Job 14.
         [Fact]
         public void ReviveSpendsALifeAndPutsTheRunnerBackAtTheCheckpoint() {
             Enter(2);
@@ -194,7 +191,7 @@ namespace Tests {
             NoErrors();
         }
 
-        // Job 15 (and issue 7: the overlay's "beijing2" loads the menu).
+        // The overlay's "beijing2" loads the menu.
         [Fact]
         public void ReachingTheGoalUnlocksTheNextLevelPaysTheFirstClearBonusAndNextLevelGoesToTheLevelSelect() {
             Enter(2);
@@ -227,7 +224,7 @@ namespace Tests {
             NoErrors();
         }
 
-        // Job 16: gravity flip, wings, spring and camera.
+        // Gravity flip, wings, spring and camera.
         [Fact]
         public void GravityFlipRunsOnTheCeilingAndBackAndWingsWithASpringLaunchTheRunnerAndRaiseTheCamera() {
             Enter(3);
@@ -259,7 +256,7 @@ namespace Tests {
             NoErrors();
         }
 
-        // Job 16: teleport, leaf, the second runner with split-screen input, moving pieces and culling.
+        // Teleport, leaf, the second runner with split-screen input, moving pieces and culling.
         [Fact]
         public void TeleportLeafSecondRunnerAndMovingPiecesDoWhatTheCourseAsks() {
             Enter(5);
@@ -321,7 +318,7 @@ namespace Tests {
             NoErrors();
         }
 
-        // Job 16: hints and the story talks.
+        // Hints and the story talks.
         [Fact]
         public void HintsStopTheRunnerUntilTappedAndStoryTalksShowTheirLines() {
             Enter(9);
@@ -349,7 +346,6 @@ namespace Tests {
             Assert.Null(GameObject.FindWithTag("didi"));
         }
 
-        // Job 17.
         [Fact]
         public void PauseFreezesTheRunResumeAndEscapeMenuGoOnAndBackLeavesForTheMenu() {
             Enter(2);
@@ -381,7 +377,6 @@ namespace Tests {
             Assert.True(Until(() => Scene == Scenes.Menu, 2));
         }
 
-        // Job 18.
         [Fact]
         public void LevelPictureIsWrittenAsPngAndBulletCommentsComeFromTheirTextAndCrossTheScreen() {
             Enter(6);
@@ -407,7 +402,7 @@ namespace Tests {
             NoErrors();
         }
 
-        // Issue 7: a coin touched by both runners starts its flight once.
+        // A coin touched by both runners starts its flight once.
         [Fact]
         public void CoinsRunThroughByBothRunnersCountOnce() {
             Enter(31);
@@ -420,7 +415,7 @@ namespace Tests {
             NoErrors();
         }
 
-        // Issue 7: a click on the dialogue box shows its whole text at once (the last level's winning talk).
+        // A click on the dialogue box shows its whole text at once (the last level's winning talk).
         [Fact]
         public void WinningTheLastSingleRunnerLevelPlaysTheTalkAndAClickShowsTheBoxTextAtOnce() {
             Enter(30);
@@ -441,7 +436,7 @@ namespace Tests {
             NoErrors();
         }
 
-        // Rules the revive rests on: no checkpoint reached, no revive; no lives, the shop. And job 6 in
+        // Rules the revive rests on: no checkpoint reached, no revive; no lives, the shop. And the shop in
         // the level: the in-level shop's video gives five lives; the lives handlers spend one, raise
         // the maximum, and hold the buttons while a purchase is pending.
         [Fact]
@@ -540,7 +535,7 @@ namespace Tests {
             NoErrors();
         }
 
-        // Issue 7: "beijing3" plays the level again; the pause panel's gym and shop exits set the menu's return flags.
+        // "beijing3" plays the level again; the pause panel's gym and shop exits set the menu's return flags.
         [Fact]
         public void RestartReloadsTheLevelAndGymAndShopExitsLeaveForTheMenuWithTheirFlags() {
             Enter(2);

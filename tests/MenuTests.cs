@@ -1,4 +1,4 @@
-// The main menu's jobs (1 to 9 of JOBS.md) and the stand-ins behind them (issue 5), played through
+// The main menu and the stand-ins behind it (device, plugin, time server), played through
 // the menu scene, built behind the signature checks (GameTest).
 using System;
 using System.Linq;
@@ -32,7 +32,6 @@ namespace Tests {
             for (DateTime end = DateTime.Now.AddSeconds(15); !done() && DateTime.Now < end; Thread.Sleep(2)) Host.Step();
         }
 
-        // Job 1
         [Fact]
         public void MenuStartsWithSavedSoundCountsAndTheSavedLanguage() {
             PlayerPrefs.SetString("YUYAN", "ZH");
@@ -68,7 +67,6 @@ namespace Tests {
             Assert.Empty(Errors());
         }
 
-        // Job 2
         [Fact]
         public void SettingsSaveSoundChoicesResizeTheScreenAndSwitchLanguage() {
             Menu();
@@ -105,7 +103,6 @@ namespace Tests {
             Assert.Empty(Errors());
         }
 
-        // Job 3
         [Fact]
         public void ScreensChangeInAndOutAndTheMainScreenRestartsTheChat() {
             Menu();
@@ -143,7 +140,6 @@ namespace Tests {
             Assert.Equal(scene, SceneManager.GetActiveScene().name);
         }
 
-        // Job 4
         [Fact]
         public void LevelSelectOpensWonLevelsMovesTheMapAndStartsLevel1() {
             Menu(("Level-2", 1), ("Level-3", 1));
@@ -177,7 +173,6 @@ namespace Tests {
             Assert.Empty(Errors());
         }
 
-        // Job 5
         [Fact]
         public void ShopSellsLivesForCoinsAfterConfirming() {
             Menu(("jinbishu", 6000), ("Fuel", 2), ("MAX_FUEL", 5));
@@ -228,7 +223,7 @@ namespace Tests {
             Assert.False(Shown("Canvas/Shop/buzuUI") || Shown("Canvas/Shop/tiaozhanUI"));
         }
 
-        // Job 5 and issue 5: billing through the plugin stand-in
+        // Billing through the plugin stand-in
         [Fact]
         public void UnpaidPurchasesChangeNothingAndHideTheWaitPanel() {
             Menu(("jinbishu", 100));
@@ -260,7 +255,6 @@ namespace Tests {
             Assert.Empty(Errors());
         }
 
-        // Job 6
         [Fact]
         public void LivesCountAndCountdownShowAndTheSpentLifeComesBack() {
             long second = DateTime.Now.AddSeconds(901).Ticks;
@@ -289,7 +283,6 @@ namespace Tests {
             Assert.Equal(10, Pref("Fuel"));
         }
 
-        // Job 7
         [Theory]
         [InlineData("ZH")]
         [InlineData("EN")]
@@ -308,7 +301,6 @@ namespace Tests {
             Assert.InRange(Running<Wangluoshijian>(), 1, 2);         // one poll a second, one at a time
         }
 
-        // Job 8
         [Fact]
         public void EscapeAsksThePluginToExitOnlyFromTheMainScreen() {
             Menu();
@@ -328,7 +320,6 @@ namespace Tests {
             Assert.True(Application.isQuitting);
         }
 
-        // Job 9
         [Fact]
         public void IosPurchaseIsUnpaid() {
             Menu(("jinbishu", 100));
@@ -340,7 +331,7 @@ namespace Tests {
             Assert.Empty(Errors());
         }
 
-        // Issue 5: the signature checks stay in force.
+        // The signature checks stay in force.
         [Fact]
         public void SignatureChecksRefuseOnTheStandInDeviceAndQuitAtStart() {
             Host.RegisterScene(Scenes.Menu, () => Scenes.BuildMenu(true));

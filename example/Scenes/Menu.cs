@@ -23,7 +23,7 @@ namespace Example {
             if (GameObject.FindWithTag("music") == null) {
                 GameObject music = Kit.Obj("music", null, null, "music");
                 AudioSource musicSource = music.Add<AudioSource>(s => { s.clip = new AudioClip("beijing", 120); s.loop = true; });
-                // The game's signature hash is not in the first commit: o2 stays empty.
+                // The game's signature hash is not in the scripts: o2 stays empty.
                 if (withChecks) music.Add<Musicbeijing>(m => { m.music = musicSource; m.o1 = MenuPackage; m.o2 = ""; });
             }
             if (GameObject.FindWithTag("audios") == null) {
