@@ -119,10 +119,10 @@ public class DamagableTrigger : MonoBehaviour {
 	/// frame. Starting near 0.017, it reaches 1 after roughly 250 frames.
 	/// </summary>
 	IEnumerator Huanmantime(){
-		float abc = 0;
-		while(abc < 1){
-			abc += Time.deltaTime;
-			Time.timeScale = abc; 
+		float scale = 0;
+		while(scale < 1){
+			scale += Time.deltaTime;
+			Time.timeScale = scale; 
 			yield return 1;
 		}
 		

@@ -262,8 +262,8 @@ public class DuanlianTili : MonoBehaviour
         int suiji = Random.Range(-14, 15);
         int suiji2 = 0;
 
-        int ssss = Random.Range(0, 100);
-        if (ssss < 20)
+        int gailv = Random.Range(0, 100);
+        if (gailv < 20)
         {
             suiji2 = Random.Range(0, 2);
         }

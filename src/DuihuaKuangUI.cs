@@ -95,7 +95,7 @@ public class DuihuaKuangUI : MonoBehaviour {
 
 	}
 
-	void ShowAllText(PointerEventData go)
+	void ShowAllText(PointerEventData eventData)
 	{
 		// Already fully shown, nothing to skip.
 		if (s == str) 

@@ -202,9 +202,9 @@ public class JinbiUIckongzhi : MonoBehaviour
         if (PlayerPrefs.GetInt("cishu") > 0)
         {
             startBtn.SetActive(false);
-            int num7 = PlayerPrefs.GetInt("cishu");
-            num7--;
-            PlayerPrefs.SetInt("cishu", num7);
+            int tzcishu = PlayerPrefs.GetInt("cishu");
+            tzcishu--;
+            PlayerPrefs.SetInt("cishu", tzcishu);
             StartCoroutine("Tiaozhanxianshis");
         }
         else
@@ -405,14 +405,14 @@ public class JinbiUIckongzhi : MonoBehaviour
     IEnumerator yanchis(Text tex, int a, int b)
     {
         yield return new WaitForSeconds(1f);
-        float abc = 0;
-        while (abc < 1f)
+        float bili = 0;
+        while (bili < 1f)
         {
             // Adding deltaTime * 2 makes the count-up take about 0.5 s. The last step can pass 1,
             // and Lerp clamps it to b.
-            abc += Time.deltaTime * 2;
-            string xianshi = Mathf.Lerp(a, b, abc).ToString("0.") + "%";
-            jindutiaos.fillAmount = int.Parse(Mathf.Lerp(a, b, abc).ToString("0.")) / 100f;
+            bili += Time.deltaTime * 2;
+            string xianshi = Mathf.Lerp(a, b, bili).ToString("0.") + "%";
+            jindutiaos.fillAmount = int.Parse(Mathf.Lerp(a, b, bili).ToString("0.")) / 100f;
             tex.text = xianshi;
             Audioyinyue.instence.UIyixniao(3);
             yield return 1;

@@ -440,21 +440,21 @@ public class Menuzhengchang : MonoBehaviour
     }
 
     /// <summary>
-    /// Waits one second, then animates over about half a second, since abc grows by twice the frame
-    /// time. The fill is rounded to a whole percent; for example, at abc 0.5 with b 80 it shows
+    /// Waits one second, then animates over about half a second, since bili grows by twice the frame
+    /// time. The fill is rounded to a whole percent; for example, at bili 0.5 with b 80 it shows
     /// "40%" and a fill of 0.4. The tick sound plays on every frame, and shijian starts once the
     /// loop ends.
     /// </summary>
     IEnumerator yanchis(Text tex, int a, int b)
     {
         yield return new WaitForSeconds(1f);
-        float abc = 0;
-        while (abc < 1)
+        float bili = 0;
+        while (bili < 1)
         {
 
-            abc += Time.deltaTime * 2;
-            string xianshi = Mathf.Lerp(a, b, abc).ToString("0.") + "%";
-            jindutiaos.fillAmount = (int.Parse(Mathf.Lerp(a, b, abc).ToString("0.")) / 100f);
+            bili += Time.deltaTime * 2;
+            string xianshi = Mathf.Lerp(a, b, bili).ToString("0.") + "%";
+            jindutiaos.fillAmount = (int.Parse(Mathf.Lerp(a, b, bili).ToString("0.")) / 100f);
             tex.text = xianshi;
             Audioyinyue.instence.UIyixniao(3);
             yield return 1;
@@ -931,12 +931,12 @@ public class Menuzhengchang : MonoBehaviour
         yield return new WaitForSeconds(1f);
 
 
-        float asd = 1;
-        while (asd > 0)
+        float ap = 1;
+        while (ap > 0)
         {
-            asd -= Time.deltaTime;
-            shu1.color = new Color(255/255f, 255/255f, 255/255f, asd);
-            guang.color = new Color(255 / 255f, 255 / 255f, 0.77f, asd);
+            ap -= Time.deltaTime;
+            shu1.color = new Color(255/255f, 255/255f, 255/255f, ap);
+            guang.color = new Color(255 / 255f, 255 / 255f, 0.77f, ap);
             yield return 1;
         }
 

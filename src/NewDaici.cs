@@ -127,13 +127,13 @@ public class NewDaici : MonoBehaviour {
 
 	IEnumerator Huanmantime()
 	{
-		float abc=0;
-		while(abc<1)
+		float scale=0;
+		while(scale<1)
 		{
 			// Time.deltaTime is itself scaled by timeScale, so each step is proportional to the
 			// current scale.
-			abc+=Time.deltaTime*2;
-			Time.timeScale = abc;
+			scale+=Time.deltaTime*2;
+			Time.timeScale = scale;
 			yield return 1;
 		}
 		// The last step can overshoot past 1, so the scale is set to exactly 1.

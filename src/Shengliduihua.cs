@@ -147,7 +147,7 @@ public class Shengliduihua : MonoBehaviour
         ani.Play("shengliduihua", 0, 0);
         // Progress grows by 0.4 per second, so each line lasts about 2.5 s whatever the frame
         // rate.
-        for (float abc = 0; abc < 1; abc += Time.deltaTime * 0.4f)
+        for (float bili = 0; bili < 1; bili += Time.deltaTime * 0.4f)
         {
             transform.position = player2.position + weizhi + new Vector3(-0.5f, -0.2f, 0); ;
             text.text = Language.Get("DUIHUA016");
@@ -156,7 +156,7 @@ public class Shengliduihua : MonoBehaviour
             yield return 1;
         }
         ani.Play("shengliduihua", 0, 0);
-        for (float abc = 0; abc < 1; abc += Time.deltaTime * 0.4f)
+        for (float bili = 0; bili < 1; bili += Time.deltaTime * 0.4f)
         {
             transform.position = player.position + weizhi + new Vector3(-0.5f, -0.2f, 0);
             text.text = Language.Get("DUIHUA017");

@@ -109,11 +109,11 @@ public class Tanhuang : MonoBehaviour
 	IEnumerator dsaddsa1(Collider col)
 	{
 
-		float dsa = 0;
-		while (dsa < 1)
+		float bili = 0;
+		while (bili < 1)
 		{
-			dsa += Time.deltaTime;
-			GameObject.Find("Camera").GetComponent<FollowPlayer>().zhengfu = Mathf.Lerp(0, 16, dsa);
+			bili += Time.deltaTime;
+			GameObject.Find("Camera").GetComponent<FollowPlayer>().zhengfu = Mathf.Lerp(0, 16, bili);
 			yield return 0;
 
 
@@ -127,11 +127,11 @@ public class Tanhuang : MonoBehaviour
 	IEnumerator dsaddsa2(Collider col)
 	{
 
-		float dsa = 0;
-		while (dsa < 1)
+		float bili = 0;
+		while (bili < 1)
 		{
-			dsa += Time.deltaTime * 2;
-			GameObject.Find("Camera").GetComponent<FollowPlayer>().zhengfu = Mathf.Lerp(16, 0, dsa);
+			bili += Time.deltaTime * 2;
+			GameObject.Find("Camera").GetComponent<FollowPlayer>().zhengfu = Mathf.Lerp(16, 0, bili);
 			yield return 0;
 
 
@@ -145,11 +145,11 @@ public class Tanhuang : MonoBehaviour
 	IEnumerator dsaddsa3(Collider col)
 	{
 
-		float dsa = 0;
-		while (dsa < 1)
+		float bili = 0;
+		while (bili < 1)
 		{
-			dsa += Time.deltaTime * 2;
-			GameObject.Find("Camera").GetComponent<FollowPlayer>().zhengfu = Mathf.Lerp(0, -16, dsa);
+			bili += Time.deltaTime * 2;
+			GameObject.Find("Camera").GetComponent<FollowPlayer>().zhengfu = Mathf.Lerp(0, -16, bili);
 			yield return 0;
 
 
@@ -163,11 +163,11 @@ public class Tanhuang : MonoBehaviour
 	IEnumerator dsaddsa4(Collider col)
 	{
 
-		float dsa = 0;
-		while (dsa < 1)
+		float bili = 0;
+		while (bili < 1)
 		{
-			dsa += Time.deltaTime;
-			GameObject.Find("Camera").GetComponent<FollowPlayer>().zhengfu = Mathf.Lerp(-16, 0, dsa);
+			bili += Time.deltaTime;
+			GameObject.Find("Camera").GetComponent<FollowPlayer>().zhengfu = Mathf.Lerp(-16, 0, bili);
 			yield return 0;
 
 

@@ -115,12 +115,12 @@ public class Zhujiemian : MonoBehaviour {
     }
     IEnumerator jiamina()
     {
-        float dsa = 1;
+        float ap = 1;
         guodu.gameObject.SetActive(true);guodu.color = new Color(PlayerPrefs.GetFloat("yanse1"), PlayerPrefs.GetFloat("yanse2"), PlayerPrefs.GetFloat("yanse3"), 1);
-        while (dsa>0) {
+        while (ap>0) {
             // Fades out in about half a second, since alpha drops by twice the frame time from 1.
-            dsa -= Time.deltaTime*2;
-            guodu.color = new Color(PlayerPrefs.GetFloat("yanse1"), PlayerPrefs.GetFloat("yanse2"), PlayerPrefs.GetFloat("yanse3"), dsa);
+            ap -= Time.deltaTime*2;
+            guodu.color = new Color(PlayerPrefs.GetFloat("yanse1"), PlayerPrefs.GetFloat("yanse2"), PlayerPrefs.GetFloat("yanse3"), ap);
             yield return 1;
         }
         guodu.gameObject.SetActive(false);
@@ -464,10 +464,10 @@ public class Zhujiemian : MonoBehaviour {
         // clears it.
         if (geshu == 4)
         {
-            ShapesTable spedsas = FindObjectOfType(typeof(ShapesTable)) as ShapesTable;
+            ShapesTable shapesTable = FindObjectOfType(typeof(ShapesTable)) as ShapesTable;
             // Loops each frame until ShapesTable.shapes has at least shapesManager.Length minus
             // jialevel entries; if that count is never reached, this never ends.
-            while(ShapesTable.shapes.Count < (spedsas.shapesManager.Length - spedsas.jialevel))
+            while(ShapesTable.shapes.Count < (shapesTable.shapesManager.Length - shapesTable.jialevel))
             {
                 yield return 1;
             }
