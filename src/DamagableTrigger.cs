@@ -30,7 +30,7 @@ public class DamagableTrigger : MonoBehaviour {
 				GameObject.Find("Canvas").GetComponent<Menuzhengchang>().Shibaixianshi();
 				// Hides "Runner" after 0.15 + 0.05 = 0.2 s of scaled time, which takes longer in
 				// real time while the scale is below 1.
-				StartCoroutine(Yandshadsad(dam));
+				StartCoroutine(Yanchiyincang(dam));
 			}
 			else if(col.gameObject.name.Equals("Player2")){
 				StartCoroutine("Huanmantime");
@@ -43,7 +43,7 @@ public class DamagableTrigger : MonoBehaviour {
 				GameObject.Find("Canvas").GetComponent<Menuzhengchang>().player[0].GetComponent<Runner>().enabled = false;
 
 				GameObject.Find("Canvas").GetComponent<Menuzhengchang>().Shibaixianshi();
-				StartCoroutine(Yandshadsad(dam));
+				StartCoroutine(Yanchiyincang(dam));
 			}
 
 		}else{
@@ -80,7 +80,7 @@ public class DamagableTrigger : MonoBehaviour {
 		
 		string url = "file://" + Application.persistentDataPath + "/Screenshot.png";
 	}
-	IEnumerator Yandshadsad(Damagable dam){
+	IEnumerator Yanchiyincang(Damagable dam){
 		yield return new WaitForSeconds(0.15f);
 		yield return new WaitForSeconds(0.05f);
 

@@ -34,7 +34,7 @@ public class NewDaici : MonoBehaviour {
                 GameObject.Find("Canvas").GetComponent<Menuzhengchang>().player[0].jumpHeight = 2 + 0.04f * PlayerPrefs.GetInt("tiaoyueli");
                 Dam = GameObject.Find("Canvas").GetComponent<Menuzhengchang>().player[0].GetComponent<Damagable>();
                 Dam.damage(damage, transform.position, false);
-                StartCoroutine(Yandshadsad(Dam));
+                StartCoroutine(Yanchiyincang(Dam));
                 GameObject.Find("Canvas").GetComponent<Menuzhengchang>().player[0].GetComponent<CharacterController>().enabled = false;
                 GameObject.Find("Canvas").GetComponent<Menuzhengchang>().player[0].GetComponent<Runner>().enabled = false;
                 GameObject.Find("Canvas").GetComponent<Menuzhengchang>().player[1].GetComponent<CharacterController>().enabled = false;
@@ -45,7 +45,7 @@ public class NewDaici : MonoBehaviour {
             {
                 Dam = GameObject.Find("Canvas").GetComponent<Menuzhengchang>().player[1].GetComponent<Damagable>();
                 Dam.damage(damage, transform.position, false);
-                StartCoroutine(Yandshadsad(Dam));
+                StartCoroutine(Yanchiyincang(Dam));
                 GameObject.Find("Canvas").GetComponent<Menuzhengchang>().player[1].GetComponent<CharacterController>().enabled = false;
                 GameObject.Find("Canvas").GetComponent<Menuzhengchang>().player[1].GetComponent<Runner>().enabled = false;
                 GameObject.Find("Canvas").GetComponent<Menuzhengchang>().player[0].GetComponent<CharacterController>().enabled = false;
@@ -62,7 +62,7 @@ public class NewDaici : MonoBehaviour {
             {
                 Debug.Log("damage" + col.gameObject.name);
                 Dam.damage(damage, transform.position, false);
-                StartCoroutine(Yandshadsad(Dam));
+                StartCoroutine(Yanchiyincang(Dam));
                 print("失败");
                 // The player is looked up by the "Player" tag, and each named scene shows its own
                 // failure UI.
@@ -90,7 +90,7 @@ public class NewDaici : MonoBehaviour {
     /// <summary>
     /// WaitForSeconds counts scaled time, so the slowed timeScale stretches this 0.2 s delay.
     /// </summary>
-    IEnumerator Yandshadsad(Damagable dam)
+    IEnumerator Yanchiyincang(Damagable dam)
     {
         yield return new WaitForSeconds(0.15f);
         yield return new WaitForSeconds(0.05f);

@@ -77,7 +77,7 @@ public class PatrolEnemy : MonoBehaviour {
 		Misc2.createAndDestroy (effectOnCollect, Gaibianweizhi(), effectOnCollectTTL);
 		yield return new WaitForSeconds (yanchi);
 		Misc2.createAndDestroy (effectOnCollect, Gaibianweizhi(), effectOnCollectTTL);
-		Yanndsazhixing(col);
+		Shenglizhixing(col);
 
 	}
 	/// <summary>
@@ -133,7 +133,7 @@ public class PatrolEnemy : MonoBehaviour {
 	/// ShengliGame. Either way "Level-(N+1)" unlocks the next level, so levleguanka 5 writes
 	/// First-5 and Level-6.
 	/// </summary>
-	private void Yanndsazhixing(Collider col)
+	private void Shenglizhixing(Collider col)
 	{
 		if (explodeOnContanct && col.gameObject.tag.Equals("Player")) {
 			if (SceneManager.GetActiveScene ().name.Equals ("Level-1")) {

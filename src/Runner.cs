@@ -467,7 +467,7 @@ public class Runner : BasePlayer {
             }
             // Set by the Shuangrenp pickup when this runner is spawned; it gives one forced jump.
             if (dsadd) {
-                Jusdt();
+                Qiangzhitiaoyue();
                 dsadd = false;
             }
             if (JiaochenJump) {
@@ -493,7 +493,7 @@ public class Runner : BasePlayer {
     /// Level-1 and JINBI, the height becomes 2 + tiaoyueli * 0.1; for example, tiaoyueli 5 gives
     /// 2.5. In other scenes it stays 8.
     /// </summary>
-    private void Jusdt() {
+    private void Qiangzhitiaoyue() {
         jumpHeight = 8;
         m_verticalSpeed = calculateJumpVerticalSpeed(jumpHeight)* fisfangjump;
         m_jumpCooldownTime = jumpCooldownTime;

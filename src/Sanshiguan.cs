@@ -76,13 +76,13 @@ public class Sanshiguan : MonoBehaviour {
 		Misc2.createAndDestroy (effectOnCollect, Gaibianweizhi(), effectOnCollectTTL);
 		yield return new WaitForSeconds (yanchi);
 		Misc2.createAndDestroy (effectOnCollect, Gaibianweizhi(), effectOnCollectTTL);
-		Yanndsazhixing(col);
+		Shenglizhixing(col);
 	}
 	/// <summary>
 	/// No explodeOnContanct check here. In Level-1 with both players active, the first qualifying
 	/// call only sets shuangplayer, and a later one wins.
 	/// </summary>
-	private void Yanndsazhixing(Collider col)
+	private void Shenglizhixing(Collider col)
 	{
 		if ( col.gameObject.tag.Equals("Player")) {
 			if (SceneManager.GetActiveScene ().name.Equals ("Level-1")) {

@@ -53,7 +53,7 @@ public class Tanhuang : MonoBehaviour
 				ami.Play("tanhuang", 0, 0);
 				col.GetComponent<Runner>().Tanhuangtiaoyue(JumpHight);
 
-				StartCoroutine(dsaddsa1(col));
+				StartCoroutine(cameraTo16(col));
 				if (teng)
 				{
 					par.Play();
@@ -75,7 +75,7 @@ public class Tanhuang : MonoBehaviour
 				ami.Play("tanhuang", 0, 0);
 				col.GetComponent<Runner>().Tanhuangtiaoyue(JumpHight);
 
-				StartCoroutine(dsaddsa4(col));
+				StartCoroutine(cameraMinus16To0(col));
 				if (teng)
 				{
 					par.Play();
@@ -93,20 +93,20 @@ public class Tanhuang : MonoBehaviour
 		if (layer == 0)
 		{
 			col.GetComponent<Runner>().winjump = false;
-			StartCoroutine(dsaddsa2(col));
+			StartCoroutine(camera16To0(col));
 		}
 
 		else if (layer == 1)
 		{
 			col.GetComponent<Runner>().winjump = false;
-			StartCoroutine(dsaddsa3(col));
+			StartCoroutine(cameraToMinus16(col));
 		}
 	}
 
 	/// <summary>
 	/// Tilts the camera 0 to 16 over about 1 s, then lets the runner jump again.
 	/// </summary>
-	IEnumerator dsaddsa1(Collider col)
+	IEnumerator cameraTo16(Collider col)
 	{
 
 		float bili = 0;
@@ -124,7 +124,7 @@ public class Tanhuang : MonoBehaviour
 	/// <summary>
 	/// Returns the tilt from 16 to 0 in about 0.5 s.
 	/// </summary>
-	IEnumerator dsaddsa2(Collider col)
+	IEnumerator camera16To0(Collider col)
 	{
 
 		float bili = 0;
@@ -142,7 +142,7 @@ public class Tanhuang : MonoBehaviour
 	/// <summary>
 	/// Tilts to -16 in about 0.5 s.
 	/// </summary>
-	IEnumerator dsaddsa3(Collider col)
+	IEnumerator cameraToMinus16(Collider col)
 	{
 
 		float bili = 0;
@@ -160,7 +160,7 @@ public class Tanhuang : MonoBehaviour
 	/// <summary>
 	/// Returns the tilt from -16 to 0 over about 1 s.
 	/// </summary>
-	IEnumerator dsaddsa4(Collider col)
+	IEnumerator cameraMinus16To0(Collider col)
 	{
 
 		float bili = 0;

@@ -436,7 +436,7 @@ public class Zhujiemian : MonoBehaviour {
         StartCoroutine(yanchiyizhen(jiemianUI[nage].GetComponent<Animator>(),ami));
         if (!xaoshi)
         {
-            StartCoroutine(daidsa(nage));
+            StartCoroutine(dengdaigundong(nage));
         }
         // Returning to the main screen, index 0, always restarts its dialogue.
         if (nage == 0)
@@ -457,7 +457,7 @@ public class Zhujiemian : MonoBehaviour {
         animator.enabled = true;
 
     }
-    IEnumerator daidsa(int geshu) {
+    IEnumerator dengdaigundong(int geshu) {
         
         // Only the level-select screen, index 4, waits for the shapes table to fill before
         // scrolling to the saved group; xaoshi then stops this from repeating until OpenLevelUi
