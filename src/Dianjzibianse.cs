@@ -7,10 +7,10 @@ using UnityEngine.EventSystems;
 /// </summary>
 public class Dianjzibianse : MonoBehaviour {
 
-	private Text dsa;
+	private Text wenzi;
 	// Use this for initialization
 	void Start () {
-		// Only objects with exactly one child get the handlers, because dsa is taken from the
+		// Only objects with exactly one child get the handlers, because wenzi is taken from the
 		// child named "Text".
 		if (transform.childCount == 1) {
 			EventTrigger trigger = gameObject.gameObject.GetComponent<EventTrigger>();
@@ -19,7 +19,7 @@ public class Dianjzibianse : MonoBehaviour {
 			if(trigger == null){
 			trigger = gameObject.gameObject.AddComponent<EventTrigger>();
 			}
-			dsa=transform.FindChild ("Text").GetComponent<Text>();
+			wenzi=transform.FindChild ("Text").GetComponent<Text>();
 			AddEventTrigger(transform,EventTriggerType.PointerDown,BianseDown);//添加事件
 			AddEventTrigger(transform,EventTriggerType.PointerUp,BianseUp);
 		}
@@ -40,11 +40,11 @@ public class Dianjzibianse : MonoBehaviour {
 		trigger.triggers.Add (entry);
 	}
 	private void BianseDown(BaseEventData arg0)
-	{		dsa.color=new Color (0.59f,0.59f,0.59f,1);
+	{		wenzi.color=new Color (0.59f,0.59f,0.59f,1);
 	}
 	private void BianseUp(BaseEventData arg0)
 	{
-		dsa.color=new Color (1f,1f,1f,1);
+		wenzi.color=new Color (1f,1f,1f,1);
 
 	}
 	}

@@ -14,7 +14,7 @@ public class Fanzhongli : MonoBehaviour {
     Vector3 jinbipos;
     Vector3 xinpos;
 
-    Menuzhengchang mnene;
+    Menuzhengchang menuui;
     JinbiUIckongzhi jinbiui;
 	// Use this for initialization
 	void Start () {
@@ -32,11 +32,11 @@ public class Fanzhongli : MonoBehaviour {
         }
         else
         {
-            mnene = GameObject.Find("Canvas").GetComponent<Menuzhengchang>();
-            jindustarpos = mnene.jindu.position;
-            zantingpos = mnene.zanting2.position;
-            jinbipos = mnene.jinbi.position;
-            xinpos = mnene.xin2.position;
+            menuui = GameObject.Find("Canvas").GetComponent<Menuzhengchang>();
+            jindustarpos = menuui.jindu.position;
+            zantingpos = menuui.zanting2.position;
+            jinbipos = menuui.jinbi.position;
+            xinpos = menuui.xin2.position;
         }
 	}
 	
@@ -72,10 +72,10 @@ public class Fanzhongli : MonoBehaviour {
             }
             else
             {
-                mnene.jindu.position = mnene.jinduPOS.position;
-                mnene.zanting2.position = mnene.zantingxia.position;
-                mnene.xin2.position = mnene.xinxia.position;
-                mnene.jinbi.position = mnene.jinbixia.position;
+                menuui.jindu.position = menuui.jinduPOS.position;
+                menuui.zanting2.position = menuui.zantingxia.position;
+                menuui.xin2.position = menuui.xinxia.position;
+                menuui.jinbi.position = menuui.jinbixia.position;
             }
         }
         else
@@ -97,10 +97,10 @@ public class Fanzhongli : MonoBehaviour {
             }
             else
             {
-                mnene.jindu.position = jindustarpos;
-                mnene.zanting2.position = zantingpos;
-                mnene.xin2.position = xinpos;
-                mnene.jinbi.position = jinbipos;
+                menuui.jindu.position = jindustarpos;
+                menuui.zanting2.position = zantingpos;
+                menuui.xin2.position = xinpos;
+                menuui.jinbi.position = jinbipos;
             }
         }
 

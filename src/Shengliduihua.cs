@@ -14,7 +14,7 @@ public class Shengliduihua : MonoBehaviour
     Animator ani;
     Animator didijump;
     GameObject duihuaUI;
-    Animation didi22;
+    Animation didistickman;
 
     public TextMesh text;
     public TextMesh ying;
@@ -60,7 +60,7 @@ public class Shengliduihua : MonoBehaviour
             player2 = GameObject.Find("Canvas").GetComponent<Menuzhengchang>().player[1].transform;
             didi = GameObject.FindGameObjectWithTag("didi").transform;
             ani = transform.FindChild("duihua").GetComponent<Animator>();
-            didi22 = GameObject.FindGameObjectWithTag("didi").transform.Find("daoju/Runner/GameObject/stickman").GetComponent<Animation>();
+            didistickman = GameObject.FindGameObjectWithTag("didi").transform.Find("daoju/Runner/GameObject/stickman").GetComponent<Animation>();
             didijump = GameObject.FindGameObjectWithTag("didi").GetComponent<Animator>();
             duihuaUI = GameObject.Find("Canvas").GetComponent<Menuzhengchang>().fuhuiUI;
         }
@@ -96,13 +96,13 @@ public class Shengliduihua : MonoBehaviour
         ani.Play("shengliduihua", 0, 0);
         yield return new WaitForSeconds(4.5f);
         // Renwudaoju is disabled before the jump clips start on the sibling's stickman.
-        didi22.GetComponent<Renwudaoju>().enabled = false;
-        didi22.Play("jump");
+        didistickman.GetComponent<Renwudaoju>().enabled = false;
+        didistickman.Play("jump");
         didijump.Play("didiJUMP");
         yield return new WaitForSeconds(2);
         // Only the stickman child is destroyed, and didi stays valid. No later line in this
         // coroutine is placed over didi.
-        Destroy(didi22.gameObject);
+        Destroy(didistickman.gameObject);
         transform.position = player.position + weizhi;
         text.text = Language.Get("DUIHUA012");
         ying.text = Language.Get("DUIHUA012");

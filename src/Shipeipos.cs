@@ -7,7 +7,7 @@ public class Shipeipos : MonoBehaviour
 
     float juli;
 
-    float juli2;
+    float kuangaobi;
 
     public float fanzheng = 1;
 
@@ -18,11 +18,11 @@ public class Shipeipos : MonoBehaviour
 
         gao = Screen.height;
 
-        juli2 = kuan / gao;
+        kuangaobi = kuan / gao;
 
         // The offset is the gap between the reference ratio 2.1666 and the screen's ratio, times
         // 8.4 and fanzheng. For example, 16:9 (1.778) shifts by about 3.27 units.
-        juli = 2.16666664f - juli2;
+        juli = 2.16666664f - kuangaobi;
         if (juli == 0)
         {
         }

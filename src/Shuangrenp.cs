@@ -5,7 +5,7 @@ using UnityEngine;
 /// removes it.
 /// </summary>
 public class Shuangrenp : MonoBehaviour {
-    private Transform pos;
+    private Transform posPlayer2;
     private Transform posPlayer1;
     private ParticleSystem par1,par2;
     private ParticleSystem.MainModule parxiugai1, xiugai2;
@@ -14,7 +14,7 @@ public class Shuangrenp : MonoBehaviour {
     // Use this for initialization
     void Start () {
         transform.SetParent(null);
-        pos = GameObject.Find("Canvas").GetComponent<Menuzhengchang>().player[1].transform;
+        posPlayer2 = GameObject.Find("Canvas").GetComponent<Menuzhengchang>().player[1].transform;
 
         posPlayer1 = GameObject.Find("Canvas").GetComponent<Menuzhengchang>().player[0].transform;
         if (gameObject.name.Equals("shuangren")) {
@@ -46,8 +46,8 @@ public class Shuangrenp : MonoBehaviour {
     /// </summary>
     public void OnTriggerEnter(Collider col) {
         if (gameObject.name.Equals("shuangren")) {
-            pos.gameObject.SetActive(true);
-            pos.position = posPlayer1.position;
+            posPlayer2.gameObject.SetActive(true);
+            posPlayer2.position = posPlayer1.position;
             GameObject.Find("Canvas").GetComponent<Menuzhengchang>().player[1].dsadd = true;
             BaseGameManager.startGame();
             GetComponent<BoxCollider>().enabled = false;
@@ -55,7 +55,7 @@ public class Shuangrenp : MonoBehaviour {
             Invoke("Yanchisd", 5);
         } else {
             // Any other pickup deactivates the second runner, which ends the split-screen input.
-            pos.gameObject.SetActive(false);
+            posPlayer2.gameObject.SetActive(false);
 
 
         }

@@ -9,7 +9,7 @@ public class UIshipei : MonoBehaviour {
     public Transform shitou;
 
     private float juli;
-    private float juli2;
+    private float kuangaobi;
     private float renwuoutX;
     private bool shipeiguo;
     void OnEnable()
@@ -21,11 +21,11 @@ public class UIshipei : MonoBehaviour {
         shipeiguo = true;
         kuan = Screen.width;
         gao = Screen.height;
-        juli2 = kuan / gao;
+        kuangaobi = kuan / gao;
         // Shifts by how far the aspect ratio falls below 2.2222223. Example: 1920x1080 gives
         // 1.7778, so juli is 0.4444. renwu then moves 0.4444 right and shitou's X scale shrinks by
         // 0.2469. This runs on the first enable only, so the shift is not applied twice.
-        juli = 2.2222223f - juli2;
+        juli = 2.2222223f - kuangaobi;
         renwu.position = new Vector3(renwu.position.x + juli, renwu.position.y, renwu.position.z);
         if (juli == 0)
         {

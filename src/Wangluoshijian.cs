@@ -14,7 +14,7 @@ public class Wangluoshijian : MonoBehaviour {
 	public int hour;
 	public int min;
 	public int sec;
-	private string dsha;
+	private string startGameText;
 	public string timeURL = "https://www.timeserver.example/time.php"; //此处为时间的网址
 	// Use this for initialization
 	void Awake () {
@@ -23,7 +23,7 @@ public class Wangluoshijian : MonoBehaviour {
 				StartCoroutine (GetTime3());
 				instence = this;
 
-				dsha = Language.Get ("STARTGAME");
+				startGameText = Language.Get ("STARTGAME");
 				}
 	
 	void Start() {
