@@ -15,8 +15,7 @@ public class FogMover : MonoBehaviour
 			m_offset += (Time.deltaTime * runMoveSpeed);
 			// The offset wraps below 1. Setting sharedMaterial scrolls every renderer sharing this
 			// material.
-			float x = m_offset % 1;
-			m_offset = x;
+			m_offset %= 1;
 			
 			GetComponent<Renderer>().sharedMaterial.SetTextureOffset("_MainTex", new Vector2(0, m_offset));
 			

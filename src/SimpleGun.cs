@@ -193,7 +193,7 @@ public class SimpleGun : MonoBehaviour
 
     public float getAmmoNormalized()
     {
-        return (float)currentNomBullets / (float)maxNomBullets;
+        return (float)currentNomBullets / maxNomBullets;
     }
 
     /// <summary>
